@@ -37,7 +37,7 @@ namespace collage
 		const string EDITION_NONE_STRING = "none";
 		
 		public static string resourcesPath =
-			Application.StartupPath + "\\resources\\";
+			Path.Combine(Application.StartupPath, "resources") + Path.DirectorySeparatorChar;
 		#endregion
 		
 		#region Variables
@@ -96,7 +96,7 @@ namespace collage
 			//
 			InitializeComponent();
 			
-			previewBuffer = new Bitmap(outputWidth, outputHeight, PixelFormat.Format24bppRgb);
+			previewBuffer = new Bitmap(outputWidth, outputHeight, PixelFormat.Format32bppRgb);
 			
 			this.previewBox.SetBounds(0, 0, DEFAULT_OUTPUT_WIDTH, DEFAULT_OUTPUT_HEIGHT);
 			
@@ -357,8 +357,9 @@ namespace collage
 				p.points[6].X = p.prevWidth / 2;	p.points[6].Y = 0;
 				
 				// This converts the handles to preview pixels with the current picture transform.
-				// It has to happen before ResetTransform.
-				g.TransformPoints(CoordinateSpace.Page,CoordinateSpace.World,p.points);
+				// It has to happen before ResetTransform. The world transform is applied through its
+				// Matrix, since Graphics.TransformPoints is not implemented in libgdiplus.
+				using (Matrix t = g.Transform) t.TransformPoints(p.points);
 				
 				//Create region
 				p.region = new Region(new Rectangle(-p.prevWidth / 2, -p.prevHeight / 2,p.prevWidth, p.prevHeight));
@@ -394,7 +395,7 @@ namespace collage
 			this.previewBox.Height = this.outputHeight;
 			
 			this.previewBuffer.Dispose();
-			this.previewBuffer = new Bitmap(this.outputWidth, this.outputHeight, PixelFormat.Format24bppRgb);
+			this.previewBuffer = new Bitmap(this.outputWidth, this.outputHeight, PixelFormat.Format32bppRgb);
 			
 			int i = 0;
 			foreach(Picture p in this.pictures) {
