@@ -176,8 +176,10 @@ namespace collage
             try
             {
                 // Tag 274 is EXIF Orientation. A missing tag or a value above 8 throws, and the
-                // image is then left as read.
-                img.RotateFlip (orientations[(int)img.GetPropertyItem (274).Value[0]]);
+                // image is then left as read. The value is a short of 1..8, so one of its two bytes
+                // holds it: libgdiplus gives the bytes in the file's byte order, GDI+ in Intel order.
+                byte[] orientation = img.GetPropertyItem (274).Value;
+                img.RotateFlip (orientations[orientation[0] | orientation[1]]);
             }
             catch (Exception e)
             {

@@ -1,7 +1,11 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace collage.Tests
 {
+    /// <summary>The program started as the README says, in a child process (see Harness).</summary>
     public class StartupTests
     {
         [Fact]
@@ -18,6 +22,49 @@ namespace collage.Tests
         {
             string output = Harness.Run(new string[0], "HARNESS_START=Cancel");
             Assert.DoesNotContain("bounds", output);
+        }
+
+        [Fact]
+        public void PicturesOnTheCommandLineGetTheStartupDialogsChoice()
+        {
+            string output = Harness.Run(new[] { Harness.Data("plain.jpg"), Harness.Data("caption.jpg") }, "HARNESS_BORDER=torn paper", "HARNESS_REFLECT=1");
+            Assert.Contains("picture plain.jpg torn paper True True", output);
+            Assert.Contains("picture caption.jpg torn paper True True", output);
+            Assert.DoesNotContain("asked", output);
+        }
+
+        [Fact]
+        public void TenPicturesOrMoreAskFirst()
+        {
+            string[] ten = Enumerable.Repeat(Harness.Data("plain.jpg"), 10).ToArray();
+            string output = Harness.Run(ten, "HARNESS_ANSWER=No");
+            Assert.Contains("asked Add these 10 pictures", output);
+            Assert.DoesNotContain("picture ", output);
+            Assert.Equal(10, Regex.Matches(Harness.Run(ten, "HARNESS_ANSWER=Yes"), "picture plain.jpg").Count);
+        }
+
+        [Fact]
+        public void SettingsAreKeptInCollageplusIni()
+        {
+            string ini = Path.Combine(Regex.Match(Harness.Run(new string[0]), "ini (.*)").Groups[1].Value.Trim(), "collageplus.ini");
+            string text = File.ReadAllText(ini);
+            Assert.Contains("[Collage]", text);
+            Assert.Contains("outputWidth=1024", text);
+            Assert.Contains("maximized=0", text);
+            File.WriteAllText(ini, text.Replace("outputWidth=1024", "outputWidth=800").Replace("outputHeight=768", "outputHeight=600")
+                .Replace(Regex.Match(text, "winW=\\d+").Value, "winW=900").Replace(Regex.Match(text, "winX=-?\\d+").Value, "winX=30"));
+            string output = Harness.Run(new string[0]);
+            Assert.Contains("output 800 600", output);
+            Assert.Matches("bounds \\{X=30,Y=-?\\d+,Width=900,", output);
+            Assert.Contains("outputWidth=800", File.ReadAllText(ini));
+            File.Delete(ini);
+        }
+
+        [Fact]
+        public void ExitAsksToSaveAModifiedCollage()
+        {
+            string output = Harness.Run(new[] { Harness.Data("plain.jpg") }, "HARNESS_CLOSE=exit", "HARNESS_ANSWER=No");
+            Assert.Contains("asked The collage has changed since it was last saved", output);
         }
     }
 }
