@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
-using Phoenix.WikiLib;
 
 namespace Collage
 {

@@ -6,7 +6,6 @@ using System.Windows.Media;
 using System.Diagnostics;
 using System.Windows.Media.Imaging;
 using System.Windows.Ink;
-using Shapes;
 
 namespace Collage
 {

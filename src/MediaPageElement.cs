@@ -6,7 +6,6 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using System.Windows.Data;
 using System.Windows.Media.Effects;
-using Collage.UndoRedo_Commands;
 using System.Runtime.Serialization;
 
 namespace Collage

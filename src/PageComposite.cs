@@ -5,7 +5,6 @@ using System.Runtime.Serialization;
 using System.Collections.Generic;
 using System.Windows.Media;
 using System.Windows.Controls;
-using Collage.Page_Composites;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.ComponentModel;

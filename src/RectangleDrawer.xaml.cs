@@ -6,7 +6,6 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Windows.Media.Media3D;
 using System.Globalization;
-using Collage.UndoRedo_Commands;
 
 namespace Collage
 {
