@@ -460,7 +460,7 @@ namespace Collage
                                     bimage.BeginInit();
                                     bimage.CacheOption = BitmapCacheOption.OnLoad;
                                     string appDir = Environment.CurrentDirectory;
-                                    string dir = App.DataPath + "\\Images\\" + Imagemento[i].imageexception;
+                                    string dir = Imagemento[i].imageexception; // already the image's full path
 
                                     bimage.UriSource = new Uri(dir);
 
@@ -585,7 +585,7 @@ namespace Collage
                                     bimage.BeginInit();
                                     bimage.CacheOption = BitmapCacheOption.OnLoad;
                                     string appDir = Environment.CurrentDirectory;
-                                    string dir = App.DataPath + "\\Images\\" + Imagemento[i].imageexception;
+                                    string dir = Imagemento[i].imageexception; // already the image's full path
                                     bimage.UriSource = new Uri(dir);
                                     bimage.EndInit();
                                     sbimage = bimage;
@@ -664,8 +664,8 @@ namespace Collage
                     pageComposite.ThumbnailLoader = pageComposite.CreateThumbnailLoader();
                     pageComposite.ThumbnailLoader.LoadThumbnail();
                     //select the slide
-                    MainWindow.Current.ThumbnailPanel.ThumbnailListBox.SelectedIndex = MainWindow.Current.ThumbnailPanel.ThumbnailListBox.Items.Count;// Select this item
                     MainWindow.Current.PageComposites.Add(pageComposite);//add the pageComposite to the pagecomosites
+                    MainWindow.Current.ThumbnailPanel.ThumbnailListBox.SelectedIndex = MainWindow.Current.ThumbnailPanel.ThumbnailListBox.Items.Count - 1;// Select this item
                     MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite = pageComposite;// display to primary view
                     if (pageComposite.scaleXvalue != 0.0)
                     {

@@ -54,9 +54,7 @@ namespace Collage
 			PrimaryMovePageRight.MouseLeave += new MouseEventHandler(PrimaryMovePageRight_MouseLeave);
 
             SecondaryMovePageLeft = (Button)this.Resources["MoveBtnLeft"];
-            // This line sets the width of PrimaryMovePageRight, so SecondaryMovePageLeft keeps
-            // whatever width its XAML resource gives it.
-            PrimaryMovePageRight.Width = 24;
+            SecondaryMovePageLeft.Width = 24;
 			SecondaryMovePageLeft.Height = 24;
 			SecondaryMovePageLeft.Opacity = 0.3;
 			SecondaryMovePageLeft.Click += new RoutedEventHandler(SecondaryMovePageLeft_Click);

@@ -201,7 +201,7 @@ namespace Collage
         public static bool isPressed = false;
         public static bool isRight = false;
         /// <summary>
-        /// Page chosen by the last Overlay menu command.
+        /// Page chosen by the last Overlay menu command, or pressed to be dragged onto a page.
         /// </summary>
         public static PageComposite pressedPageComposite;
         public static Point thumbDropPoint;
@@ -259,6 +259,14 @@ namespace Collage
         /// </summary>
         private void ThumbnailStackPanel_MouseDown(object sender, MouseButtonEventArgs e)
         {
+            // A left press starts a drag of this page: a viewer or page element it is released
+            // over overlays it as a picture.
+            if (e.ChangedButton == MouseButton.Left && (sender as StackPanel)?.Tag is PageComposite pressed)
+            {
+                isPressed = true;
+                pressedPageComposite = pressed;
+            }
+
             /* logging, middle mouse button click, overlay an image on to the current canvas */
             if (e.ChangedButton == MouseButton.Middle)
             {
@@ -446,6 +454,13 @@ namespace Collage
         /// </summary>
         private void ThumbnailListBox_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
+            // Released on the list itself: a plain click, not a drag onto a page.
+            Point releasePoint = e.GetPosition(ThumbnailListBox);
+            if (releasePoint.X >= 0 && releasePoint.Y >= 0 && releasePoint.X < ThumbnailListBox.ActualWidth && releasePoint.Y < ThumbnailListBox.ActualHeight)
+            {
+                isPressed = false;
+                pressedPageComposite = null;
+            }
 
             PageComposite pageComposite = (PageComposite)ThumbnailListBox.SelectedItem;
             RightClickedIndex = ThumbnailListBox.SelectedIndex;
