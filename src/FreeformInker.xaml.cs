@@ -240,7 +240,7 @@ namespace Collage
     {
       int thickness;
       // Text that is not a whole number, such as "2.5", leaves the slider unchanged. The slider
-      // keeps its value inside its range, so with the default 0 to 10 range, typing "12" gives 10.
+      // keeps its value inside its range, so with its 1 to 10 range, typing "12" gives 10.
       if (int.TryParse(InkThicknessTextBox.Text, out thickness))
       {
         InkThicknessSlider.Value = thickness;

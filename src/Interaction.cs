@@ -130,6 +130,9 @@ namespace Collage
             MainWindow.Current.MainToolbar.Items.Add(MainWindow.Current.PrimaryRectangleSelector);
             MainWindow.Current.PrimaryRectangleSelector.HorizontalAlignment = HorizontalAlignment.Right;
             MainWindow.Current.PrimaryRectangleSelector.VerticalAlignment = VerticalAlignment.Top;
+            // The viewer's own selector from its constructor leaves the viewer, so that only this
+            // one acts on a drag (both would crop it).
+            MainWindow.Current.PrimaryPageViewer.RectangleSelector.PageViewer = null;
             MainWindow.Current.PrimaryPageViewer.RectangleSelector = MainWindow.Current.PrimaryRectangleSelector;
 
             //Instantiation of the Rectangle Drawing Interface
@@ -279,6 +282,9 @@ namespace Collage
             //Instantiation of the Rectangle Selection Interface
             MainWindow.Current.SecondaryRectangleSelector = new RectangleSelector(MainWindow.Current.SecondaryPageViewer);
             MainWindow.Current.SecondaryRectangleSelector.Height = 32;
+            // The viewer's own selector from its constructor leaves the viewer, so that only this
+            // one acts on a drag (both would crop it).
+            MainWindow.Current.SecondaryPageViewer.RectangleSelector.PageViewer = null;
             MainWindow.Current.SecondaryPageViewer.RectangleSelector = MainWindow.Current.SecondaryRectangleSelector;
 
             //Instantiation of the Rectangle Drawing Interface
