@@ -455,8 +455,7 @@ namespace Collage
         private void ThumbnailListBox_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             // Released on the list itself: a plain click, not a drag onto a page.
-            Point releasePoint = e.GetPosition(ThumbnailListBox);
-            if (releasePoint.X >= 0 && releasePoint.Y >= 0 && releasePoint.X < ThumbnailListBox.ActualWidth && releasePoint.Y < ThumbnailListBox.ActualHeight)
+            if (new Rect(ThumbnailListBox.RenderSize).Contains(e.GetPosition(ThumbnailListBox)))
             {
                 isPressed = false;
                 pressedPageComposite = null;

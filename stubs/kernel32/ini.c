@@ -67,25 +67,32 @@ static int is_key(const char *line, size_t len, const char *key, const char **va
     return klen == n && strncasecmp(line, key, n) == 0;
 }
 
-/* Finds the key in the section: sets the value's start and length. 1 if found. */
-static int find(const char *text, const char *section, const char *key, const char **value, size_t *vlen)
+/*
+ * Finds the key in the section: sets the value's start and length and returns 1. Either way,
+ * *section_end is where a new key of the section goes (after its last non-blank line), or
+ * NULL when there is no such section.
+ */
+static int find(const char *text, const char *section, const char *key,
+                const char **value, size_t *vlen, const char **section_end)
 {
     const char *line = text;
     int in_section = 0;
+    *section_end = NULL;
     while (*line) {
         const char *eol = strchr(line, '\n');
+        const char *next = eol ? eol + 1 : line + strlen(line);
         size_t len = eol ? (size_t)(eol - line) : strlen(line);
         const char *v;
         if (len && line[len - 1] == '\r') len--;
-        if (memchr(line, '[', len) && is_section(line, len, section)) in_section = 1;
+        if (is_section(line, len, section)) in_section = 1;
         else if (len && line[strspn(line, " \t")] == '[') in_section = 0;
         else if (in_section && is_key(line, len, key, &v)) {
             *value = v;
             *vlen = len - (v - line);
             return 1;
         }
-        if (!eol) break;
-        line = eol + 1;
+        if (in_section && strspn(line, " \t\r") < len) *section_end = next;
+        line = next;
     }
     return 0;
 }
@@ -94,10 +101,10 @@ int GetPrivateProfileString(const char *section, const char *key, const char *de
                             char *buffer, int size, const char *path)
 {
     char *text = read_file(path), *value;
-    const char *found;
+    const char *found, *section_end;
     size_t len;
     if (size <= 0) { free(text); return 0; }
-    if (text && find(text, section, key, &found, &len)) {
+    if (text && find(text, section, key, &found, &len, &section_end)) {
         value = strndup(found, len);
     } else {
         value = strdup(def ? def : "");
@@ -118,41 +125,28 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
 {
     char *text = read_file(path), *p = unix_path(path);
     FILE *f;
-    const char *line, *found = NULL;
+    const char *found = NULL, *insert;
     size_t vlen = 0;
     if (!text) text = strdup("");
     f = fopen(p, "wb");
     free(p);
     if (!f) { free(text); return 0; }
-    if (find(text, section, key, &found, &vlen)) {
+    if (find(text, section, key, &found, &vlen, &insert)) {
         /* replace the old value in place */
         fwrite(text, 1, found - text, f);
         fputs(value, f);
         fputs(found + vlen, f);
+    } else if (insert) {
+        /* add the key at the end of its section */
+        fwrite(text, 1, insert - text, f);
+        if (insert > text && insert[-1] != '\n') fputs("\r\n", f);
+        fprintf(f, "%s=%s\r\n", key, value);
+        fputs(insert, f);
     } else {
-        /* add the key at the end of its section, or add the section at the end of the file */
-        const char *insert = NULL;
-        int in_section = 0;
-        for (line = text; *line; ) {
-            const char *eol = strchr(line, '\n');
-            size_t len = eol ? (size_t)(eol - line) : strlen(line);
-            if (len && line[len - 1] == '\r') len--;
-            if (is_section(line, len, section)) in_section = 1;
-            else if (len && line[strspn(line, " \t")] == '[') { if (in_section) break; }
-            if (in_section && len && strspn(line, " \t\r") < len) insert = eol ? eol + 1 : line + strlen(line);
-            if (!eol) break;
-            line = eol + 1;
-        }
-        if (insert) {
-            fwrite(text, 1, insert - text, f);
-            if (insert > text && insert[-1] != '\n') fputs("\r\n", f);
-            fprintf(f, "%s=%s\r\n", key, value);
-            fputs(insert, f);
-        } else {
-            fputs(text, f);
-            if (*text && text[strlen(text) - 1] != '\n') fputs("\r\n", f);
-            fprintf(f, "[%s]\r\n%s=%s\r\n", section, key, value);
-        }
+        /* add the section at the end of the file */
+        fputs(text, f);
+        if (*text && text[strlen(text) - 1] != '\n') fputs("\r\n", f);
+        fprintf(f, "[%s]\r\n%s=%s\r\n", section, key, value);
     }
     fclose(f);
     free(text);
