@@ -33,9 +33,10 @@ namespace Collage
 
         private void PageElement_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            // The eraser works on the ink under the element, and the pressed page thumbnail is
-            // dropped on it: neither moves it.
-            if (Canvas == null || ThumbnailPanel.isPressed
+            // The eraser works on the ink under the element, the pressed page thumbnail is dropped
+            // on it, and a text box opened for editing (focusable) selects its text: none moves it.
+            TextBoxPageElement textElement = pageElement as TextBoxPageElement;
+            if (Canvas == null || ThumbnailPanel.isPressed || (textElement != null && textElement.textBox.Focusable)
                 || MainWindow.Current.PrimaryPageViewer.ModeSelector.CurrentMode == CanvasInteractionMode.RectangleEraser)
                 return;
             pressed = true;

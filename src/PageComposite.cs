@@ -514,6 +514,9 @@ namespace Collage
 		public void AddPageElement(PageElement pageElement, double left, double top, bool mustSelect)
 		{
 			pageElement.PageComposite = this;
+			// left and top are the place DeckIO saves and redo restores.
+			pageElement.left = left;
+			pageElement.top = top;
 			this.PageElements.Add(pageElement);
 			this.PageElementCanvas.Children.Add(pageElement);
 			

@@ -440,6 +440,20 @@ namespace Collage
             // Force the cloned page element to have the same size.
             pageElementClone.Width = this.Width;
             pageElementClone.Height = this.Height;
+            // A saved deck reads the picture file, colours and font from these fields, which Clone
+            // leaves empty.
+            pageElementClone.pageElemenURI = this.pageElemenURI;
+            pageElementClone.copuURI = this.copuURI;
+            pageElementClone.ElementColourA = this.ElementColourA;
+            pageElementClone.ElementColourR = this.ElementColourR;
+            pageElementClone.ElementColourG = this.ElementColourG;
+            pageElementClone.ElementColourB = this.ElementColourB;
+            pageElementClone.ForeColourA = this.ForeColourA;
+            pageElementClone.ForeColourR = this.ForeColourR;
+            pageElementClone.ForeColourG = this.ForeColourG;
+            pageElementClone.ForeColourB = this.ForeColourB;
+            pageElementClone.fontFamily = this.fontFamily;
+            pageElementClone.fontSize = this.fontSize;
             // Add the cloned page element to the page composite such that it appears to be near the top-left corner of the cloned page element.
             this.PageComposite.AddPageElement(pageElementClone, Canvas.GetLeft(this), Canvas.GetTop(this), true);
 

@@ -121,10 +121,16 @@ namespace Collage
             // Moving the left edge by the growth keeps the right edge fixed; shrinking gives a
             // negative growth and moves the element right.
             if (IsLeft(thumb))
+            {
                 Canvas.SetLeft(adornedElement, Canvas.GetLeft(adornedElement) - (width - initialWidth));
+                ((PageElement)adornedElement).left = Canvas.GetLeft(adornedElement);
+            }
 
             if (IsTop(thumb))
+            {
                 Canvas.SetTop(adornedElement, Canvas.GetTop(adornedElement) - (height - initialHeight));
+                ((PageElement)adornedElement).top = Canvas.GetTop(adornedElement);
+            }
         }
 
         /// <summary>

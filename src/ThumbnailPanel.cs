@@ -454,12 +454,23 @@ namespace Collage
         /// </summary>
         private void ThumbnailListBox_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            // Released on the list itself: a plain click, not a drag onto a page.
-            if (new Rect(ThumbnailListBox.RenderSize).Contains(e.GetPosition(ThumbnailListBox)))
+            // The list keeps the mouse captured from the press, so a release outside it comes
+            // here rather than to the viewer under it: over a viewer the page is dropped there.
+            // Any release ends the drag.
+            if (isPressed && !new Rect(ThumbnailListBox.RenderSize).Contains(e.GetPosition(ThumbnailListBox)))
             {
-                isPressed = false;
-                pressedPageComposite = null;
+                foreach (PageViewer viewer in new[] { MainWindow.Current.PrimaryPageViewer, MainWindow.Current.SecondaryPageViewer })
+                {
+                    if (new Rect(viewer.RenderSize).Contains(e.GetPosition(viewer)))
+                    {
+                        PageViewer.thumbDropPoint = e.GetPosition(viewer);
+                        OpenPageAsPicture(pressedPageComposite);
+                        break;
+                    }
+                }
             }
+            isPressed = false;
+            pressedPageComposite = null;
 
             PageComposite pageComposite = (PageComposite)ThumbnailListBox.SelectedItem;
             RightClickedIndex = ThumbnailListBox.SelectedIndex;
