@@ -584,6 +584,7 @@ namespace collage
 				GetPrivateProfileString("Collage","outputHeight","0",temp,255,Application.CommonAppDataPath + "\\collageplus.ini");
 				int.TryParse(temp.ToString(),out this.outputHeight);
 				if(this.outputHeight < 1) outputHeight = DEFAULT_OUTPUT_HEIGHT;
+				this.resizePreviewBox();
 				
 				temp = new StringBuilder(255);
 				GetPrivateProfileString("Collage","winX","0",temp,255,Application.CommonAppDataPath + "\\collageplus.ini");
@@ -1161,11 +1162,11 @@ namespace collage
 				{
 					SaveButtonClick(sender,e);
 				}
-				Application.Exit();
+				Close();
 			}
 			else
 			{
-				Application.Exit();
+				Close();
 			}
 		}
 		#endregion

@@ -41,7 +41,8 @@ namespace collage.Tests
                             Console.WriteLine("picture {0} {1} {2} {3}", p.shortFileName, p.border.sName, p.hasShadow, p.hasReflexion);
                         Console.WriteLine("bounds {0}", main.Bounds);
                         Console.WriteLine("labels " + string.Join("|", Find<Control>(main).Where(c => c is Button || c is GroupBox).Select(c => c.Text)));
-                        Console.WriteLine("output {0} {1} ini {2}", Field<int>(main, "outputWidth"), Field<int>(main, "outputHeight"), Application.CommonAppDataPath);
+                        Console.WriteLine("output {0} {1} buffer {2} box {3} ini {4}", Field<int>(main, "outputWidth"), Field<int>(main, "outputHeight"),
+                            Field<System.Drawing.Bitmap>(main, "previewBuffer").Size, Field<PictureBox>(main, "previewBox").Size, Application.CommonAppDataPath);
                         if (Environment.GetEnvironmentVariable("HARNESS_CLOSE") == "exit") main.BeginInvoke((Action)(() => Call(main, "BExitClick", null, EventArgs.Empty)));
                         else main.Close();
                     }

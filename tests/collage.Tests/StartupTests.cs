@@ -46,7 +46,7 @@ namespace collage.Tests
         [Fact]
         public void SettingsAreKeptInCollageplusIni()
         {
-            string ini = Path.Combine(Regex.Match(Harness.Run(new string[0]), "ini (.*)").Groups[1].Value.Trim(), "collageplus.ini");
+            string ini = Ini(Harness.Run(new string[0]));
             string text = File.ReadAllText(ini);
             Assert.Contains("[Collage]", text);
             Assert.Contains("outputWidth=1024", text);
@@ -54,17 +54,25 @@ namespace collage.Tests
             File.WriteAllText(ini, text.Replace("outputWidth=1024", "outputWidth=800").Replace("outputHeight=768", "outputHeight=600")
                 .Replace(Regex.Match(text, "winW=\\d+").Value, "winW=900").Replace(Regex.Match(text, "winX=-?\\d+").Value, "winX=30"));
             string output = Harness.Run(new string[0]);
-            Assert.Contains("output 800 600", output);
+            Assert.Contains("output 800 600 buffer {Width=800, Height=600} box {Width=800, Height=600}", output);
             Assert.Matches("bounds \\{X=30,Y=-?\\d+,Width=900,", output);
             Assert.Contains("outputWidth=800", File.ReadAllText(ini));
             File.Delete(ini);
         }
 
         [Fact]
-        public void ExitAsksToSaveAModifiedCollage()
+        public void ExitAsksToSaveAModifiedCollageAndKeepsTheSettings()
         {
+            string ini = Ini(Harness.Run(new string[0]));
+            File.Delete(ini);
             string output = Harness.Run(new[] { Harness.Data("plain.jpg") }, "HARNESS_CLOSE=exit", "HARNESS_ANSWER=No");
             Assert.Contains("asked The collage has changed since it was last saved", output);
+            Assert.Contains("outputWidth=1024", File.ReadAllText(ini));
+        }
+
+        static string Ini(string output)
+        {
+            return Path.Combine(Regex.Match(output, "ini (.*)").Groups[1].Value.Trim(), "collageplus.ini");
         }
     }
 }
