@@ -318,7 +318,7 @@ namespace Collage
 					//Change thumbnail selection
 					if (index == 0)
 					{
-						ThumbnailPanel.ThumbnailListBox.SelectedIndex = index + 1;
+						ThumbnailPanel.ThumbnailListBox.SelectedIndex = index;
                     }
 					else
 					{
@@ -1684,7 +1684,7 @@ namespace Collage
 					//Change thumbnail selection
 					if (index == 0)
 					{
-						ThumbnailPanel.ThumbnailListBox.SelectedIndex = index + 1;
+						ThumbnailPanel.ThumbnailListBox.SelectedIndex = index;
 					}
 					else
 					{

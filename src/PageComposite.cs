@@ -940,9 +940,12 @@ namespace Collage
 		#region ISerializable Members
 		/// <summary>
 		/// Writes the state using the key names read by the deserialization constructor.
+		/// ScaleTransform is replaced with a new one first, so the scale values saved are those of
+		/// the fresh transform.
 		/// </summary>
 		public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
 		{	
+			this.ScaleTransform = new ScaleTransform();
 			info.AddValue("TextDescription", this.TextDescription);
 			info.AddValue("pageElement", this.pageElement);
 			info.AddValue("PageElements", this.PageElements);
