@@ -238,7 +238,7 @@ namespace collage
 			
 			//clear it !
 			if(this.rbBackgroundGradient.Checked) {
-				Rectangle r = new Rectangle(0, 0, this.Width-1, this.Height-1);
+				Rectangle r = new Rectangle(0, 0, this.outputWidth, this.outputHeight);
 				Brush b = new LinearGradientBrush(r, this.bgColor1, this.bgColor2, LinearGradientMode.Vertical);
 				g.FillRectangle(b,r);
 				b.Dispose();
@@ -860,7 +860,7 @@ namespace collage
 				if(selectedPic != null) {
 					// Scales the drag from preview pixels to output pixels.
 					this.currentDeltaX = (this.dragCurrentPoint.X - this.dragStartPoint.X) * outputWidth / previewBox.Width;
-					this.currentDeltaY = (this.dragCurrentPoint.Y - this.dragStartPoint.Y) * outputWidth / previewBox.Width;
+					this.currentDeltaY = (this.dragCurrentPoint.Y - this.dragStartPoint.Y) * outputHeight / previewBox.Height;
 					selectedPic.posX += this.currentDeltaX;
 					selectedPic.posY += this.currentDeltaY;
 					this.currentDeltaX = 0;

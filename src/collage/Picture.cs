@@ -214,7 +214,7 @@ namespace collage
         /// </summary>
         private string readIptcImageCaption(string fileName)
         {
-            Process process = new Process ();
+            using Process process = new Process ();
             process.StartInfo.FileName = MainForm.resourcesPath + "iptccaption.exe";
             // Quoting keeps a path with spaces as a single argument.
             process.StartInfo.Arguments = "\"" + fileName + "\"";

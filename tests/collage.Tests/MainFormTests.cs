@@ -157,12 +157,14 @@ namespace collage.Tests
             Assert.Equal(Color.Red.ToArgb(), buffer().GetPixel(2, 2).ToArgb());
 
             RadioButton gradient = Get<RadioButton>("rbBackgroundGradient");
+            form.ClientSize = new Size(640, 480); // a window smaller than the output
             gradient.Checked = true;
             Harness.Answer(Get<ColorDialog>("colorDialog1"), Color.Blue);
             Call("BackgroundButtonMouseDown", gradient, new MouseEventArgs(MouseButtons.Left, 1, 5, 1, 0));
             Call("BackgroundButtonMouseDown", gradient, new MouseEventArgs(MouseButtons.Left, 1, 5, 1, 0));
             Assert.Equal(Color.Blue.ToArgb(), buffer().GetPixel(2, 0).ToArgb());
             Assert.True(buffer().GetPixel(2, 760).R > 150); // towards the dark orange at the bottom
+            Assert.True(buffer().GetPixel(1020, 760).G > 100); // the whole output, not the red left from before
 
             Get<RadioButton>("rbBackgroundPicture").Checked = true;
             ContextMenuStrip menu = Get<ContextMenuStrip>("contextMenuStrip1");
