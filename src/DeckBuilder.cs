@@ -16,8 +16,8 @@ namespace Collage
         String saveFilename = "";
         public string currentSavedFile = "";
         /// <summary>
-        /// Set by openFile whether or not a file was actually opened, so dirtySave asks before the
-        /// next replace or exit.
+        /// Set by openFile when a file was chosen, so dirtySave asks before the next replace or
+        /// exit.
         /// </summary>
         public bool isDirty = false;
        
@@ -86,9 +86,8 @@ namespace Collage
             {
                 OpenFileHelper(new FileInfo(dialog.FileName), true);
                 saveFilename = "";
+                isDirty = true;
             }
-            // Runs even when the dialog is cancelled.
-            isDirty = true;
         }
 
         /// <summary>
@@ -97,9 +96,9 @@ namespace Collage
         /// <param name="filename"></param>
         public void OpenFileHelper(FileInfo filename, bool UIEnabled)
         {
-            // Files without a .tpt extension are ignored with no message, and currentSavedFile
-            // stays unchanged.
-            if (filename.Extension == ".tpt")
+            // Files without a .tpt extension, in any case, are ignored with no message, and
+            // currentSavedFile stays unchanged.
+            if (string.Equals(filename.Extension, ".tpt", StringComparison.OrdinalIgnoreCase))
             {
                 try
                 {

@@ -127,7 +127,7 @@ namespace Collage
                                     meMentoImage[Imagecounts].imagesrce = bitmapImage.UriSource;
                                     if (imageElement.bitmapSource != null)
                                     {
-                                        string imageURI = bitmapImage.UriSource.AbsolutePath;
+                                        string imageURI = bitmapImage.UriSource.LocalPath;
                                         MemoryStream stream = new MemoryStream();
                                         System.Drawing.Image img = System.Drawing.Image.FromFile(imageURI);// for jpeg images 
                                         img.Save(stream, img.RawFormat);
@@ -273,7 +273,10 @@ namespace Collage
                     int Mediavalue = 0;
                     int Inkstrokeavalue = 0;
                     BinaryFormatter deserializer = new BinaryFormatter();
+                    deserializer.Binder = new DeckBinder();
                     PageComposite pageComposite = (PageComposite)deserializer.Deserialize(tptFile);//retrieve the pagecomposite information
+                    // a page's file stays in the Images folder, whatever name the deck gives it
+                    pageComposite.PageSourceUri = new Uri(Path.GetFileName(pageComposite.PageSourceUri.ToString()), UriKind.Relative);
                     if (pageComposite.isImagePageComposite)
                     {
                         //pageComposite is an imagepagecomposite! (hint: see constructor with a  DirectoryInfo parameter in PageElementCreator.cs)
@@ -299,7 +302,7 @@ namespace Collage
                         try
                         {
                             string[] data = { file.DirectoryName + "\\" + file.Name.Split('.')[0] };
-                            pageComposite.PageSourceUri = new Uri(System.Web.HttpUtility.UrlDecode(pageComposite.PageSourceUri.ToString()), UriKind.Relative);
+                            pageComposite.PageSourceUri = new Uri(Path.GetFileName(System.Web.HttpUtility.UrlDecode(pageComposite.PageSourceUri.ToString())), UriKind.Relative);
                             if (!File.Exists(App.DataPath + "\\Images\\" + (string)pageComposite.PageSourceUri.ToString()))
                             {
                                 if (Directory.Exists(data[0]))
@@ -339,11 +342,13 @@ namespace Collage
                                 Byte[] tempByte = Convert.FromBase64String(list.image);//convert the string to data stream
                                 MemoryStream mStream = new MemoryStream(tempByte, 0, tempByte.Length);
                                 System.Drawing.Image deserializedImage = System.Drawing.Image.FromStream(mStream);
-                                if (!File.Exists(App.DataPath + "\\Images\\" +list.width*list.height + ".jpeg"))
+                                // kept in the Images folder under the saved image's own file name, where the
+                                // elements below look for it when the saved path does not load
+                                if (!File.Exists(App.DataPath + "\\Images\\" + Path.GetFileName(list.imageexception)))
                                 {
-                                    deserializedImage.Save(App.DataPath + "\\Images\\" + list.width*list.height + ".jpeg");
+                                    deserializedImage.Save(App.DataPath + "\\Images\\" + Path.GetFileName(list.imageexception));
 
-                                    while (!File.Exists(App.DataPath + "\\Images\\" + list.width*list.height + ".jpeg"))
+                                    while (!File.Exists(App.DataPath + "\\Images\\" + Path.GetFileName(list.imageexception)))
                                     {
 
                                     }
@@ -416,7 +421,7 @@ namespace Collage
                             content.Background = BrushRound;
                             content.VerticalScrollBarVisibility = ScrollBarVisibility.Auto;
                             content.FontFamily = new FontFamily(Textmemento[i].TextFont);
-                            content.FontSize = Textmemento[i].TextSize / pageComposite.scaleXvalue;
+                            content.FontSize = pageComposite.scaleXvalue != 0.0 ? Textmemento[i].TextSize / pageComposite.scaleXvalue : Textmemento[i].TextSize;
                             FlowDocument fDoc = new FlowDocument(new Paragraph(new Run(Textmemento[i].TextContent)));
                             content.Document = fDoc;
                             PageElement element = new TextBoxPageElement(pageComposite, content);
@@ -460,7 +465,7 @@ namespace Collage
                                     bimage.BeginInit();
                                     bimage.CacheOption = BitmapCacheOption.OnLoad;
                                     string appDir = Environment.CurrentDirectory;
-                                    string dir = Imagemento[i].imageexception; // already the image's full path
+                                    string dir = App.DataPath + "\\Images\\" + Path.GetFileName(Imagemento[i].imageexception); // the embedded copy restored above
 
                                     bimage.UriSource = new Uri(dir);
 
@@ -585,7 +590,7 @@ namespace Collage
                                     bimage.BeginInit();
                                     bimage.CacheOption = BitmapCacheOption.OnLoad;
                                     string appDir = Environment.CurrentDirectory;
-                                    string dir = Imagemento[i].imageexception; // already the image's full path
+                                    string dir = App.DataPath + "\\Images\\" + Path.GetFileName(Imagemento[i].imageexception); // the embedded copy restored above
                                     bimage.UriSource = new Uri(dir);
                                     bimage.EndInit();
                                     sbimage = bimage;
@@ -682,6 +687,31 @@ namespace Collage
                 return MainWindow.Current.PageComposites;
             }
 
+        }
+
+        /// <summary>
+        /// Lets a deck file name only the types SaveAsTPT writes: this program's own, and the
+        /// strings, numbers, points, URIs, lists and arrays they hold. Any other type stops the
+        /// open with a SerializationException before it is made.
+        /// </summary>
+        private class DeckBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type == null || !IsDeckType(type))
+                    throw new System.Runtime.Serialization.SerializationException("A deck file cannot hold " + typeName);
+                return type;
+            }
+
+            private static bool IsDeckType(Type type)
+            {
+                if (type.IsArray)
+                    return IsDeckType(type.GetElementType());
+                if (type.IsGenericType)
+                    return type.GetGenericTypeDefinition() == typeof(List<>) && type.GetGenericArguments().All(IsDeckType);
+                return type.Assembly == typeof(DeckIO).Assembly || type.IsPrimitive || type == typeof(string) || type == typeof(Uri) || type == typeof(Point);
+            }
         }
     }
 }

@@ -125,8 +125,9 @@ namespace Collage
                 this.PageViewer.DisplayedPageComposite.AddPageElement(imgPageElement, Left, Top, true);
             }
 
-            // Create placeholder filename for JPEG file we'll create for this page element:
-            double size = imgPageElement.Width * imgPageElement.Height;
+            // Create placeholder filename for JPEG file we'll create for this page element: its
+            // area and a GUID, so two selections of the same area get files of their own.
+            string size = imgPageElement.Width * imgPageElement.Height + "-" + Guid.NewGuid().ToString("N");
 
             JpegBitmapEncoder jpegEncoder = new JpegBitmapEncoder();
 
@@ -214,6 +215,9 @@ namespace Collage
 
         private void PreviewMouseLeftButtonUp_Click(object sender, MouseButtonEventArgs e)
         {
+            // A primary viewer without a page has nothing to dim, as elsewhere in this class.
+            if (MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite == null)
+                return;
             SolidColorBrush brush2 = new SolidColorBrush(Colors.MidnightBlue);
             brush2.Opacity = 0.8;
             // Ticking Dimming clears the dim by making the background fully transparent; unticking
