@@ -202,15 +202,17 @@ namespace Collage
                 if (MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite is MediaPageComposite)
                 {
                     MediaPageComposite buffer = (MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite as MediaPageComposite);
-                    // NaturalDuration.TimeSpan throws when the duration is not yet known; this
-                    // runs right after Play, so it relies on the media already being opened.
-                    MainWindow.Current.SecondaryProgressslider.Maximum = buffer.MediaElement.NaturalDuration.TimeSpan.TotalMilliseconds;
+                    // NaturalDuration.TimeSpan throws when the duration is not yet known, so the
+                    // maximum is set only once the media has opened.
+                    if (buffer.MediaElement.NaturalDuration.HasTimeSpan)
+                        MainWindow.Current.SecondaryProgressslider.Maximum = buffer.MediaElement.NaturalDuration.TimeSpan.TotalMilliseconds;
                 }
             }
             else if (MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite is MediaPageComposite)
             {
                 MediaPageComposite buffer = (MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite as MediaPageComposite);
-                MainWindow.Current.PrimaryProgressslider.Maximum = buffer.MediaElement.NaturalDuration.TimeSpan.TotalMilliseconds;
+                if (buffer.MediaElement.NaturalDuration.HasTimeSpan)
+                    MainWindow.Current.PrimaryProgressslider.Maximum = buffer.MediaElement.NaturalDuration.TimeSpan.TotalMilliseconds;
             }
         }
 

@@ -126,6 +126,11 @@ namespace Collage
             : base(info, context)
         {
             this.PageSourceUri = (Uri)info.GetValue("PageSourceUri", typeof(Uri));
+            // DeckIO gives the page its canvases and MediaElement; the timer is made here, as in
+            // the primary constructor.
+            this.MediaPageCompositeProgressDispatcherTimer = new DispatcherTimer();
+            this.MediaPageCompositeProgressDispatcherTimer.Interval = TimeSpan.FromMilliseconds(500);
+            this.MediaPageCompositeProgressDispatcherTimer.Tick += new EventHandler(this.MediaElementProgressDispatcherTimer_Tick);
         }
 
         public override ThumbnailLoader CreateThumbnailLoader()
@@ -148,9 +153,9 @@ namespace Collage
         public void RenderBackgroundBitmap()
         {
 
-            // A zero natural size means there are no video frames to render, so no background is
-            // set in that case, even for audio.
-            if (this.MediaElement.NaturalVideoWidth != 0 && this.MediaElement.NaturalVideoHeight != 0)
+            // A zero natural size means there are no video frames to render; media without video
+            // (audio) still gets its fixed background below.
+            if (this.MediaElement.NaturalVideoWidth != 0 && this.MediaElement.NaturalVideoHeight != 0 || !this.MediaElement.HasVideo)
             {
                 if (this.MediaElement.HasVideo == true)
                 {
@@ -267,9 +272,9 @@ namespace Collage
         {
             Slider s = (Slider)sender;
 
-            //binding of slider value to media element volume property
+            //binding of slider value to the window's volume slider
             
-             if (MainWindow.Current.SecondaryPageViewer != null && MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite != null && MainWindow.Current.SecondaryPageViewer.ContextMenu.IsOpen || MainWindow.Current.SecondaryPageViewer.IsMouseOver)
+             if (MainWindow.Current.SecondaryPageViewer != null && MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite != null && (MainWindow.Current.SecondaryPageViewer.ContextMenu.IsOpen || MainWindow.Current.SecondaryPageViewer.IsMouseOver))
              {
                  
                  MediaPageComposite MediaPageChild;
@@ -279,7 +284,7 @@ namespace Collage
                  MediaPageChild.MediaElement = ((MediaPageComposite)MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite).MediaElement;
                  Binding bind = new Binding();
                  bind.Source = MainWindow.Current.SecondaryVolumeslider;
-                 bind.Path = new PropertyPath(MediaElement.VolumeProperty);
+                 bind.Path = new PropertyPath(Slider.ValueProperty);
                  // The slider that raised the event gets a binding to the window's volume slider;
                  // the volume itself is then copied from slider1.
                  s.SetBinding(Slider.ValueProperty, bind);
@@ -294,7 +299,7 @@ namespace Collage
                  MediaPageChild.MediaElement = ((MediaPageComposite)MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite).MediaElement;
                  Binding bind = new Binding();
                  bind.Source = MainWindow.Current.PrimaryVolumeslider;
-                 bind.Path = new PropertyPath(MediaElement.VolumeProperty);
+                 bind.Path = new PropertyPath(Slider.ValueProperty);
                  s.SetBinding(Slider.ValueProperty, bind);
                  this.MediaElement.Volume = this.slider1.Value;
 

@@ -20,6 +20,7 @@ namespace Collage
 
         public Slider slider1 = new Slider();
         public Slider slider2 = new Slider();
+        private bool rendered;
         public MediaPageElement(PageComposite pageComposite, System.Uri mediaSource)
             : base(pageComposite)
         {
@@ -33,6 +34,7 @@ namespace Collage
             // Scrubbing makes seeking show the frame at the new position while paused.
             this.mediaElement.ScrubbingEnabled = true;
             this.mediaElement.Source = mediaSource;
+            this.mediaSource = mediaSource;
 
             this.mediaElement.EndInit();
             this.AddChild(this.mediaElement);
@@ -59,6 +61,11 @@ namespace Collage
         protected override void OnRender(DrawingContext drawingContext)
         {
             base.OnRender(drawingContext);
+            // The media is set up on the first render only; later renders (a resize, a layout
+            // pass) leave its volume, playback and timers as they are.
+            if (this.rendered)
+                return;
+            this.rendered = true;
                VolumeSlider.Value = 0.5;
                mediaElement.Pause();
             ProgressDispatcherTimer.Stop();
@@ -73,7 +80,7 @@ namespace Collage
             this.slider2.Value = mediaElement.Position.TotalMilliseconds;
             this.MediaElementIgnoreProgressSliderValueChanges = false;
 
-            // Playback resumes on render only when the media has both audio and video.
+            // Playback starts on the first render only when the media has both audio and video.
             if (mediaElement.HasAudio && mediaElement.HasVideo)
             {
                 mediaElement.Play();
@@ -163,8 +170,9 @@ namespace Collage
             if (!this.MediaElementIgnoreProgressSliderValueChanges)
             {
                 Binding binding = new Binding();
-                binding.Source = this.mediaElement;
-                binding.Path = new PropertyPath(MediaElement.FlowDirectionProperty);
+                // slider2 holds the playback position in milliseconds.
+                binding.Source = this.slider2;
+                binding.Path = new PropertyPath(Slider.ValueProperty);
                 this.ProgressSlider.SetBinding(Slider.ValueProperty, binding);
                 // Seeks only for user moves, because timer updates raise the ignore flag.
                 this.mediaElement.Position = TimeSpan.FromMilliseconds(slider2.Value);

@@ -54,7 +54,6 @@ namespace Collage
             MediaElement mediaElement = MediaPageComposite.MediaElement;
             mediaElement.MediaOpened -= MediaElement_MediaOpened;
             mediaElement.Pause();
-            // A page rebuilt by DeckIO comes from the deserializing constructor, which makes no timer.
             MediaPageComposite.MediaPageCompositeProgressDispatcherTimer?.Stop();
             this.PageComposite.UpdatePageCanvas(false);
 

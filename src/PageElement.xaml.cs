@@ -238,8 +238,9 @@ namespace Collage
                 MediaElement mediaElement = ((MediaPageElement)this).mediaElement;
                 mediaElement.Play();
                 // The slider runs in milliseconds of playback. NaturalDuration has no TimeSpan
-                // until the media is opened, so reading it earlier throws.
-                ProgressSlider.Maximum = mediaElement.NaturalDuration.TimeSpan.TotalMilliseconds;
+                // until the media is opened, so the maximum is set only once it has one.
+                if (mediaElement.NaturalDuration.HasTimeSpan)
+                    ProgressSlider.Maximum = mediaElement.NaturalDuration.TimeSpan.TotalMilliseconds;
                 ProgressDispatcherTimer.Start();
             }
 
@@ -314,8 +315,8 @@ namespace Collage
         private void ProgressSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
 
-            // The cast throws for an element that is not media; the Media submenu is disabled in
-            // that case.
+            // The cast throws for an element that is not media; the Media submenu is disabled on
+            // such an element.
             if (!IgnoreProgressSliderValueChanges)
             {
                 ((MediaPageElement)this).mediaElement.Position = TimeSpan.FromMilliseconds(ProgressSlider.Value);
@@ -349,13 +350,13 @@ namespace Collage
         }
 
         /// <summary>
-        /// Looks at the primary viewer's selected element, not at this element.
+        /// Looks at this element, the one whose menu is open and whose media the submenu plays.
         /// </summary>
         public bool IsMedia()
         {
             if (MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite != null)
             {
-                if (MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.SelectedPageElement is MediaPageElement)
+                if (this is MediaPageElement)
                 {
                     return true;
                 }
@@ -483,9 +484,12 @@ namespace Collage
                 maxZIndex = Math.Max(maxZIndex, Panel.GetZIndex(pe));
             }
             Panel.SetZIndex(this, maxZIndex + 1);
-            // Puts both ink canvases back to 0 so raised elements stay above the ink.
-            Panel.SetZIndex(MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.InkCanvas, 0);
-            Panel.SetZIndex(MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.InkCanvas, 0);
+            // Puts both ink canvases back to 0 so raised elements stay above the ink; a viewer
+            // without a page has none.
+            if (MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite != null)
+                Panel.SetZIndex(MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.InkCanvas, 0);
+            if (MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite != null)
+                Panel.SetZIndex(MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.InkCanvas, 0);
 
 
         }
@@ -501,8 +505,10 @@ namespace Collage
             Panel.SetZIndex(this, 0);
             // The ink canvases go to 1, level with elements that were at 0; which one draws on top
             // then depends on their order in the panel.
-            Panel.SetZIndex(MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.InkCanvas, 1);
-            Panel.SetZIndex(MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.InkCanvas, 1);
+            if (MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite != null)
+                Panel.SetZIndex(MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.InkCanvas, 1);
+            if (MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite != null)
+                Panel.SetZIndex(MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.InkCanvas, 1);
         }
 
         
@@ -510,7 +516,7 @@ namespace Collage
 
         private void CopyMenuItem_Click(object sender, RoutedEventArgs e)
         {
-            Clipboard.SetDataObject(sender);
+            Clipboard.SetDataObject(this);
         }
         private void PasteMenuItem_Click(object sender, RoutedEventArgs e)
         {
