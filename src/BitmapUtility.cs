@@ -340,8 +340,11 @@ namespace Collage {
                 return oldBitmapSource;
 
             // Conversion to Pbgra32 is needed because WriteBgraPixel and the row copy below assume
-            // 4-byte BGRA pixels. enlargementColor is written raw into this premultiplied format.
+            // 4-byte BGRA pixels. enlargementColor is premultiplied by its alpha to match this
+            // premultiplied format.
             oldBitmapSource = ConvertPixelFormat(oldBitmapSource, PixelFormats.Pbgra32);
+            enlargementColor = Color.FromArgb(enlargementColor.A, (byte)(enlargementColor.R * enlargementColor.A / 255),
+                (byte)(enlargementColor.G * enlargementColor.A / 255), (byte)(enlargementColor.B * enlargementColor.A / 255));
             int bytesPerPixel = CalculateBytesPerPixel(oldBitmapSource);
             int oldWidth = oldBitmapSource.PixelWidth;
             int oldHeight = oldBitmapSource.PixelHeight;

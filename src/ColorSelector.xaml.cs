@@ -76,16 +76,21 @@ namespace Collage
                     {
                         // If the new colour is already in the list it is removed so it does not
                         // appear twice; otherwise the oldest entry is dropped. Either way, the
-                        // insert below keeps the count the same.
+                        // insert below keeps the count the same, unless the old colour was
+                        // listed too.
                         this.RecentColors.Remove(newColor);
                     }
-                    // Otherwise (and if the user had selected more than one color), remove the oldest color in the list.
-                    else
+                    // Otherwise (and if the user had selected more than one color), remove the oldest color in the list,
+                    // unless the old color is listed already and only moves.
+                    else if (!this.RecentColors.Contains(oldColor))
                     {
                         this.RecentColors.RemoveAt(this.RecentColors.Count - 1);
                     }
 
-                    // Add the old color back at the beginning of the recent colors combo box.
+                    // Add the old color back at the beginning of the recent colors combo box; one
+                    // picked from the list while the first colour was unset is still listed, and
+                    // moves there rather than appearing twice.
+                    this.RecentColors.Remove(oldColor);
                     this.RecentColors.Insert(0, oldColor);
                 }
             }

@@ -134,9 +134,9 @@ namespace Collage
             catch (Exception ex)
             {
                 // Any exception during loading shows its message and stack trace and then shuts
-                // the whole application down.
+                // the whole application down, on the application's own thread.
                 MessageBox.Show(ex.Message + ex.StackTrace);
-                Application.Current.Shutdown();
+                Application.Current.Dispatcher.Invoke(new Action(() => Application.Current.Shutdown()));
             }
 
 

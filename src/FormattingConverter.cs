@@ -19,12 +19,12 @@ namespace Collage {
                               System.Globalization.CultureInfo culture) {
             // A string parameter is used as a composite format with the binding culture. For
             // example, "{0:F2}" with 3.14159 gives "3.14", or "3,14" under a comma-decimal
-            // culture. Any other parameter falls back to ToString.
+            // culture. Any other parameter falls back to ToString, and a null value to null.
             string val = parameter as string;
             if (val != null)
                 return string.Format(culture, val, value);
             else
-                return value.ToString();
+                return value?.ToString();
         }
 
         /// <summary>

@@ -58,13 +58,17 @@ namespace Collage
 
       MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.SelectedPageElement = null;
       MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement = null;
-      // Removing a handler that is not attached has no effect, so this can run on every
-      // activation.
+      // Removing a handler that is not attached has no effect, so removing before attaching
+      // keeps one handler per canvas on every activation.
       MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.InkCanvas.EditingModeChanged -= InkCanvas_EditingModeChanged;
       MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.InkCanvas.EditingModeChanged -= InkCanvas_EditingModeChanged;
+      MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.InkCanvas.EditingModeChanged += InkCanvas_EditingModeChanged;
+      MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.InkCanvas.EditingModeChanged += InkCanvas_EditingModeChanged;
 
       MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.InkCanvas.MouseUp -= InkCanvas_MouseUp;
       MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.InkCanvas.MouseUp -= InkCanvas_MouseUp;
+      MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.InkCanvas.MouseUp += InkCanvas_MouseUp;
+      MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.InkCanvas.MouseUp += InkCanvas_MouseUp;
       
       // A newly loaded page takes its pen settings from the primary viewer's controls, so both
       // pages share one colour and thickness.
@@ -98,6 +102,7 @@ namespace Collage
       if (MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite != null)
       {
         MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.InkCanvas.IsHitTestVisible = false;
+        MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.InkCanvas.IsHitTestVisible = false;
         MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.InkCanvas.EditingModeChanged -= InkCanvas_EditingModeChanged;
         MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.InkCanvas.EditingModeChanged -= InkCanvas_EditingModeChanged;
         MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.InkCanvas.MouseUp -= InkCanvas_MouseUp;

@@ -252,7 +252,7 @@ namespace Collage
                 MainWindow.Current.SecondaryPageViewer.ModeSelector.CurrentMode == CanvasInteractionMode.FreeformInking)
             {
                 strDate = System.DateTime.Now.ToString("yyyy/MM/dd-HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
-                ColorSelected = MainWindow.Current.PrimaryPageViewer.FreeformInker.InkColorSelector.SelectedColor.ToString();
+                ColorSelected = InkCanvas.DefaultDrawingAttributes.Color.ToString();
                 OutputString = strDate + " - " + "InkStroke Added: " + ColorSelected;
                 MainWindow.Logger.NInkStroke++;
                 MainWindow.Logger.LogStream.WriteLine(OutputString);

@@ -304,9 +304,7 @@ namespace Collage
 
             //Instantiation of the Ink Drawing Interface
             MainWindow.Current.SecondaryFreeformInker = new FreeformInker(MainWindow.Current.SecondaryPageViewer);
-            // This line sets the primary inker's height; the secondary inker's height is left
-            // unchanged.
-            MainWindow.Current.PrimaryFreeformInker.Height = 32;
+            MainWindow.Current.SecondaryFreeformInker.Height = 32;
             MainWindow.Current.SecondaryPageViewer.FreeformInker = MainWindow.Current.SecondaryFreeformInker;
 
             //Instantiation of the MediaController interface
@@ -540,12 +538,12 @@ namespace Collage
         /// <param name="minimumLevel">The minimum graduation level for the element.</param>
         public void EnforceGraduation(FrameworkElement element, int minimumLevel)
         {
-            // Each call below the threshold overwrites the stored visibility. If an element is
-            // hidden twice in a row, the stored value becomes Hidden and the first visibility is
-            // lost.
+            // Only the first stored visibility is kept, as for the rows below: an element hidden
+            // twice in a row would otherwise record Hidden as its visibility.
             if (GraduationLevel < minimumLevel)
             {
-                originalElementVisibilities[element] = element.Visibility;
+                if (!originalElementVisibilities.ContainsKey(element))
+                    originalElementVisibilities[element] = element.Visibility;
                 element.Visibility = Visibility.Hidden;
             }
             else
@@ -669,7 +667,7 @@ namespace Collage
     /// format.
     /// </summary>
     [Serializable]
-    public class PictureLoader
+    public class PictureLoader : ISerializable
     {
         /// <summary>
         /// The maximum size of a picture as a fractioin of the width and height of

@@ -751,9 +751,7 @@ namespace Collage
 					PrimaryPageViewer.DisplayedPageComposite.InkCanvas.EditingMode = InkCanvasEditingMode.EraseByPoint;
 					PrimaryPageViewer.DisplayedPageComposite.InkCanvas.IsHitTestVisible = true;
 				}
-				// This check reads PrimaryPageViewer.DisplayedPageComposite even when the guard
-				// above found it null.
-				if (PrimaryPageViewer.DisplayedPageComposite.InkCanvas.Cursor == Cursors.Pen)
+				if (PrimaryPageViewer.DisplayedPageComposite != null && PrimaryPageViewer.DisplayedPageComposite.InkCanvas.Cursor == Cursors.Pen)
 				{
 					PrimaryPageViewer.DisplayedPageComposite.InkCanvas.UseCustomCursor = false;
 					SecondaryPageViewer.DisplayedPageComposite.InkCanvas.UseCustomCursor = false;
@@ -1012,8 +1010,9 @@ namespace Collage
 		}
 
 		/// <summary>
-		/// The page is saved at the pixel size, DPI and format of its background bitmap, so the
-		/// saved image matches the source resolution.
+		/// The page is saved at the pixel size and DPI of its background bitmap, so the saved
+		/// image matches the source resolution, in Pbgra32, the one format a RenderTargetBitmap
+		/// takes. A page without a background (media not opened) is not saved.
 		/// </summary>
 		public void SavePage(PageViewer pageViewer)
 		{
@@ -1021,11 +1020,11 @@ namespace Collage
 			
 			pageComposite = pageViewer.DisplayedPageComposite;
 
-			if (pageComposite != null && pageComposite.IsLoaded)
+			if (pageComposite != null && pageComposite.IsLoaded && pageComposite.BackgroundBitmap != null)
 			{
 				BitmapSource bitmapSource = pageComposite.BackgroundBitmap.BitmapSource;
 				bitmapSaver.Save(pageComposite.PageCanvas, bitmapSource.PixelWidth, bitmapSource.PixelHeight,
-								 bitmapSource.DpiX, bitmapSource.DpiY, bitmapSource.Format);
+								 bitmapSource.DpiX, bitmapSource.DpiY, PixelFormats.Pbgra32);
 			}
 		}
 		#endregion HelperMethods
@@ -1449,7 +1448,7 @@ namespace Collage
 		/// </summary>
 		public void PriUndoMenuItem_Click(object sender, RoutedEventArgs e)
 		{
-			if (PrimaryPageViewer.DisplayedPageComposite.UndoGlobalStack.Count > 0)
+			if (PrimaryPageViewer.DisplayedPageComposite != null && PrimaryPageViewer.DisplayedPageComposite.UndoGlobalStack.Count > 0)
 			{
 				Int32 type = PrimaryPageViewer.DisplayedPageComposite.UndoGlobalStack.Pop();
 				if (type == 0) //For Rectangle and Hyperlink Tool
@@ -1731,12 +1730,12 @@ namespace Collage
 		}
 
 		/// <summary>
-		/// Shutdown starts the closing sequence, and onClosing still gets its chance to prompt for
-		/// a save.
+		/// Closing the window starts the closing sequence: onClosing prompts for a save and may
+		/// cancel it, and MainWindow_Closed then shuts the application down.
 		/// </summary>
 		private void ExitMenuItem_Click(object sender, RoutedEventArgs e)
 		{
-			Application.Current.Shutdown();
+			this.Close();
 			deckbuilder.isDirty = true;
 			if (popUp != null)
 			{
@@ -1843,13 +1842,13 @@ namespace Collage
 		/// <summary>
 		/// The layout is scaled to fit a 1280×1024 design. The names are swapped, so "ht" holds the
 		/// width, and the smaller ratio keeps the aspect. A 1920×1080 window gives min(1.5,
-		/// 1.0546875), or about 1.05.
+		/// 1.0546875), or about 1.05. The new size is the one the window has now, maximized too.
 		/// </summary>
 		private void Window_SizeChanged(object sender, SizeChangedEventArgs e)
 		{
 			// Determine the best fit zoom ratio.
-			double ht = this.Width;
-			double wd = this.Height;
+			double ht = e.NewSize.Width;
+			double wd = e.NewSize.Height;
 
 			double heightZoom = ht / 1280.0;
 			double widthZoom = wd / 1024.0;

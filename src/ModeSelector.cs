@@ -199,9 +199,9 @@ namespace Collage
                 }
                 
             }
-            // The secondary cursor is only updated while the pointer is over that viewer, and this
-            // branch assumes it is displaying a page.
-            if ((MainWindow.Current.SecondaryPageViewer.IsMouseOver))
+            // The secondary cursor is only updated while the pointer is over that viewer and it is
+            // displaying a page.
+            if ((MainWindow.Current.SecondaryPageViewer.IsMouseOver) && MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite != null)
             {
                 if (MainWindow.Current.SecondaryPageViewer.ModeSelector.currentMode == CanvasInteractionMode.RectangleSelection)
                 {
@@ -240,7 +240,7 @@ namespace Collage
             if (e.AddedItems.Count > 0)
             {
                 CanvasInteractionMode selectedMode = (CanvasInteractionMode)(e.AddedItems[0]);
-                if (selectedMode == CanvasInteractionMode.FreeformInking)
+                if (selectedMode == CanvasInteractionMode.FreeformInking && MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite != null)
                 {
                     // Free-form inking raises the primary page's InkCanvas above the MediaCanvas,
                     // which sits at z-index 9999, so ink input reaches it.
@@ -250,9 +250,9 @@ namespace Collage
                 this.CurrentMode = selectedMode;
                 
                 
-                // Only the viewer under the pointer has its cursor updated, and the primary viewer
-                // wins if both qualify.
-                if (MainWindow.Current.PrimaryPageViewer.IsLoaded && MainWindow.Current.PrimaryPageViewer.IsMouseOver)
+                // Only the viewer under the pointer has its cursor updated, if it shows a page, and
+                // the primary viewer wins if both qualify.
+                if (MainWindow.Current.PrimaryPageViewer.IsLoaded && MainWindow.Current.PrimaryPageViewer.IsMouseOver && MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite != null)
                 {
                     if (MainWindow.Current.PrimaryPageViewer.ModeSelector.currentMode == CanvasInteractionMode.RectangleSelection)
                     {
@@ -264,7 +264,7 @@ namespace Collage
                         MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.PageCanvas.Cursor = c;
                     }
                 }
-                else if (MainWindow.Current.SecondaryPageViewer.IsLoaded && MainWindow.Current.SecondaryPageViewer.IsMouseOver)
+                else if (MainWindow.Current.SecondaryPageViewer.IsLoaded && MainWindow.Current.SecondaryPageViewer.IsMouseOver && MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite != null)
                 {
                     if (MainWindow.Current.SecondaryPageViewer.ModeSelector.currentMode == CanvasInteractionMode.RectangleSelection)
                     {

@@ -100,7 +100,7 @@ namespace Collage {
             for (int i = 0; i < LoadedPages.Count; ++i) {
                 if (LoadedPages.Count <= CacheLimit) break;
 
-                pageComposite = LoadedPages[i];
+                PageComposite pageComposite = LoadedPages[i];
                 
                 if (UnloadablePages.Contains(pageComposite)) {
                     pageComposite.UnloadPage();

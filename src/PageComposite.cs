@@ -289,10 +289,10 @@ namespace Collage
 		
 		public void PageCanvas_MouseLeftButtonDown (object sender, MouseButtonEventArgs e)
 		{
-			// Stores the Y position of the press relative to the primary viewer's canvas, even
-			// when the press happens on the secondary viewer. PageCanvas_MouseMove compares later
-			// positions against this value to pick the scroll direction.
-			mouseposition = e.GetPosition(MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.PageCanvas).Y;
+			// Stores the Y position of the press relative to this page's canvas, the one of the
+			// viewer pressed on. PageCanvas_MouseMove compares later positions on that viewer's
+			// canvas against this value to pick the scroll direction.
+			mouseposition = e.GetPosition(this.PageCanvas).Y;
 			mouseDown = true;
 			string cursorPath;
 			Bitmap cursorImage;
@@ -437,9 +437,9 @@ namespace Collage
 					MainWindow.Current.PrimaryTextBoxDrawer.FontSelectButton.IsEnabled = true;
 				}
 			}
-			// The font button stays enabled if either viewer's selection is still a text box. This
-			// reads DisplayedPageComposite on both viewers, so both must be non-null here.
-			if(!(MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.SelectedPageElement is TextBoxPageElement) && !(MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement is TextBoxPageElement)) {
+			// The font button stays enabled if either viewer's selection is still a text box. A
+			// viewer without a page has no selection.
+			if(!(MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite?.SelectedPageElement is TextBoxPageElement) && !(MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite?.SelectedPageElement is TextBoxPageElement)) {
 				MainWindow.Current.PrimaryTextBoxDrawer.FontSelectButton.IsEnabled = false;
 			}
 			
@@ -771,13 +771,13 @@ namespace Collage
 		}
 
 		/// <summary>
-		/// Renders the whole canvas at the background's pixel size and DPI. BackgroundBitmap must
-		/// be set before calling this.
+		/// Renders the whole canvas at the background's pixel size and DPI, in Pbgra32, the one
+		/// format a RenderTargetBitmap takes. BackgroundBitmap must be set before calling this.
 		/// </summary>
 		public BitmapSource Snapshot()
 		{
 			BitmapSource bitmapSource = this.BackgroundBitmap.BitmapSource;
-			RenderTargetBitmap renderTargetBitmap = new RenderTargetBitmap(bitmapSource.PixelWidth, bitmapSource.PixelHeight, bitmapSource.DpiX, bitmapSource.DpiY, bitmapSource.Format);
+			RenderTargetBitmap renderTargetBitmap = new RenderTargetBitmap(bitmapSource.PixelWidth, bitmapSource.PixelHeight, bitmapSource.DpiX, bitmapSource.DpiY, PixelFormats.Pbgra32);
 			renderTargetBitmap.Render(this.PageCanvas);
 			return renderTargetBitmap;
 		}
@@ -863,14 +863,15 @@ namespace Collage
 		}
 		
 		/// <summary>
-		/// Returns false when the page is not loaded, leaving the thumbnail unchanged. The bitmap
-		/// is rendered on the UI thread and frozen so the worker thread can encode it.
+		/// Returns false when the page is not loaded or has no background, leaving the thumbnail
+		/// unchanged. The bitmap is rendered on the UI thread and frozen so the worker thread can
+		/// encode it.
 		/// </summary>
 		public virtual bool UpdateThumbnail ()
 		{
-			if(this.IsLoaded){
+			if(this.IsLoaded && this.BackgroundBitmap != null){
 				BitmapSource bitmapSource = this.BackgroundBitmap.BitmapSource;
-				RenderTargetBitmap renderTargetBitmap = new RenderTargetBitmap(bitmapSource.PixelWidth, bitmapSource.PixelHeight, bitmapSource.DpiX, bitmapSource.DpiY, bitmapSource.Format);
+				RenderTargetBitmap renderTargetBitmap = new RenderTargetBitmap(bitmapSource.PixelWidth, bitmapSource.PixelHeight, bitmapSource.DpiX, bitmapSource.DpiY, PixelFormats.Pbgra32);
 				renderTargetBitmap.Render(this.PageCanvas);
 				renderTargetBitmap.Freeze();
 				BackgroundWorker backgroundWorker = new BackgroundWorker();
@@ -883,8 +884,9 @@ namespace Collage
 						using(var thumbnailStream = new MemoryStream()) {
 							bitmapEncoder.Save(thumbnailStream);
 							// Once the PNG bytes are in the stream, the full-size render is no
-							// longer needed, so it is cleared before decoding.
-							renderTargetBitmap.Clear();
+							// longer needed, so it is let go before decoding. It is frozen, so it
+							// cannot be cleared.
+							renderTargetBitmap = null;
 							GC.Collect();
 							var bitmapImage = new BitmapImage();
 							bitmapImage.BeginInit();

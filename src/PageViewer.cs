@@ -472,9 +472,17 @@ namespace Collage
             // The ModeChanged handler is attached after the base activation; removal works with a
             // new delegate because delegates to the same method and target compare equal.
             this.PageViewer.ModeSelector.ModeChanged += new EventHandler<ModeChangedEventArgs>(ModeSelector_ModeChanged);
+            // A mode that is current when the enabler comes back starts again, as
+            // DeactivateInteraction stopped it.
+            if (this.IsAssociatedModeActive)
+                ActivateCanvasInteraction();
         }
         public override void DeactivateInteraction()
         {
+            // The current mode's page is deactivated and the enabler hidden, as a mode change
+            // would, so no page keeps this enabler's handlers while it is inactive.
+            if (this.IsAssociatedModeActive)
+                DeactivateCanvasInteraction();
             DeactivateInteraction(false);
             this.PageViewer.ModeSelector.ModeChanged -= new EventHandler<ModeChangedEventArgs>(ModeSelector_ModeChanged);
         }

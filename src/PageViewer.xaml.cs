@@ -341,9 +341,10 @@ namespace Collage
                 // prevPageComposite is reused here to hold the new composite.
                 prevPageComposite.updatecheck = false;
                 mainWindow.PageCacher.RequestLoad(eventArgs.NewValue);
-                // A WPF element can have only one parent, so the page canvas is removed from the
-                // secondary viewer before it is added here; otherwise Add throws when both viewers
-                // show the same page.
+                // A WPF element can have only one parent, so the page canvas is removed from
+                // whichever viewer holds it before it is added here; otherwise Add throws when both
+                // viewers show the same page.
+                mainWindow.PrimaryPageViewer.ZoomCanvas.Children.Remove(eventArgs.NewValue.PageCanvas);
                 mainWindow.SecondaryPageViewer.ZoomCanvas.Children.Remove(eventArgs.NewValue.PageCanvas);
                 ZoomCanvas.Children.Add(eventArgs.NewValue.PageCanvas);
                 // The mode is always read from the primary viewer, so both viewers layer ink and
@@ -373,14 +374,20 @@ namespace Collage
             {
                 DisplayedPageCompositeChanged(this, eventArgs);
             }
-            // Selection editing carries over from the old page to both viewers' current pages;
-            // both viewers must be showing a page here.
+            // Selection editing carries over from the old page to the current page of each viewer
+            // that shows one.
             if ((eventArgs.OldValue != null) && (eventArgs.OldValue.InkCanvas.EditingMode == InkCanvasEditingMode.Select))
             {
-                MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.InkCanvas.EditingMode = InkCanvasEditingMode.Select;
-                MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.InkCanvas.EditingMode = InkCanvasEditingMode.Select;
-                MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.InkCanvas.UseCustomCursor = false;
-                MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.InkCanvas.UseCustomCursor = false;
+                if (MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite != null)
+                {
+                    MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.InkCanvas.EditingMode = InkCanvasEditingMode.Select;
+                    MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.InkCanvas.UseCustomCursor = false;
+                }
+                if (MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite != null)
+                {
+                    MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.InkCanvas.EditingMode = InkCanvasEditingMode.Select;
+                    MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.InkCanvas.UseCustomCursor = false;
+                }
                 MainWindow.Current.PrimaryPageViewer.FreeformInker.InkButton.Background = SystemColors.ControlBrush;
             }
             // In rectangle erasing mode the custom cursor is turned off on a viewer whose ink
@@ -392,13 +399,12 @@ namespace Collage
                 {
                     MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.InkCanvas.UseCustomCursor = false;
                 }
-                if (MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.InkCanvas.Cursor == Cursors.Pen)
+                if (MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite != null && MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.InkCanvas.Cursor == Cursors.Pen)
                 {
                     MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.InkCanvas.UseCustomCursor = false;
                 }
             }
-            // Arrow cursors are set on both viewers, but only the primary viewer's page is checked
-            // for null.
+            // Arrow cursors are set on both viewers, on the page of each that shows one.
             if (MainWindow.Current.PrimaryPageViewer.ModeSelector.CurrentMode == CanvasInteractionMode.RectangleSelection)
             {
                 if (MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite != null)
@@ -406,7 +412,8 @@ namespace Collage
                     MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.PageCanvas.Cursor = Cursors.Arrow;
                     MainWindow.Current.PrimaryPageViewer.ZoomCanvas.Cursor = Cursors.Arrow;
 
-                    MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.PageCanvas.Cursor = Cursors.Arrow;
+                    if (MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite != null)
+                        MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.PageCanvas.Cursor = Cursors.Arrow;
                     MainWindow.Current.SecondaryPageViewer.ZoomCanvas.Cursor = Cursors.Arrow;
                 }
             }
@@ -418,7 +425,8 @@ namespace Collage
                 string directory = App.ExePath + "/Rectangles.png";
                 System.Drawing.Bitmap cursorBitmap = new System.Drawing.Bitmap(directory);
                 Cursor cursor = WinFXCursorFromBitmap.CreateCursor(cursorBitmap);
-                MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.PageCanvas.Cursor = cursor;
+                if (MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite != null)
+                    MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.PageCanvas.Cursor = cursor;
                 MainWindow.Current.SecondaryPageViewer.ZoomCanvas.Cursor = cursor;
                 MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.PageCanvas.Cursor = cursor;
                 MainWindow.Current.PrimaryPageViewer.ZoomCanvas.Cursor = cursor;

@@ -11,7 +11,7 @@ namespace Collage
     /// Represents a bitmap that allows for faster processing of non-image specific information.
     /// </summary>
     [Serializable]
-    public class ProcessedBitmap
+    public class ProcessedBitmap : ISerializable
     {
 
 

@@ -60,7 +60,7 @@ namespace Collage
                     rec = (RectanglePageElement) MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.SelectedPageElement;
                     // Only rectangles of type "RectangleDraw" are recoloured; other rectangle
                     // elements keep their fill.
-                    if (rec.Type.Equals("RectangleDraw"))
+                    if ("RectangleDraw".Equals(rec.Type))
                     {
                         rec.rectangle.Fill = (Brush) this.FillColorSelector.SelectedColorBrush;
                         rec.ElementColour = MainWindow.Current.PrimaryPageViewer.RectangleDrawer.FillColorSelector.SelectedColor;
@@ -70,12 +70,11 @@ namespace Collage
                         rec.ElementColourB = MainWindow.Current.PrimaryPageViewer.RectangleDrawer.FillColorSelector.SelectedColor.B;
                     }
                 }
-                // Assumes the secondary viewer always has a displayed page; a null one would throw
-                // here.
-                if (MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement is RectanglePageElement)
+                // A secondary viewer without a page has no selection.
+                if (MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite?.SelectedPageElement is RectanglePageElement)
                 {
                  rec = (RectanglePageElement)MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement;
-                 if (rec.Type.Equals("RectangleDraw"))
+                 if ("RectangleDraw".Equals(rec.Type))
                  {
                      rec.rectangle.Fill = (Brush)this.FillColorSelector.SelectedColorBrush;
                      rec.ElementColour = this.FillColorSelector.SelectedColor;

@@ -123,16 +123,19 @@ namespace Collage
             MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.InkCanvas.IsHitTestVisible = true;
 
             // Clearing the selection in both viewers keeps a selected element from taking the
-            // clicks meant for the eraser.
+            // clicks meant for the eraser. The secondary viewer is skipped while it has no page, as
+            // in the slider handler below.
             MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.SelectedPageElement = null;
-            MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement = null;
+            if (MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite != null)
+                MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement = null;
 
             // The size always comes from the primary viewer's slider, so both viewers share one
             // eraser size. A value of 20 gives a 20 by 20 square eraser.
             double eraserSize = MainWindow.Current.PrimaryPageViewer.RectangleEraser.EraserThicknessSlider.Value;
 
             MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.InkCanvas.EraserShape = new RectangleStylusShape(eraserSize, eraserSize); 
-            MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.InkCanvas.EraserShape = new RectangleStylusShape(eraserSize, eraserSize); 
+            if (MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite != null)
+                MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.InkCanvas.EraserShape = new RectangleStylusShape(eraserSize, eraserSize); 
 
 
             // Both ink canvases switch to erase-by-point only when the primary viewer is in eraser
@@ -140,7 +143,8 @@ namespace Collage
             if (MainWindow.Current.PrimaryPageViewer.ModeSelector.CurrentMode == CanvasInteractionMode.RectangleEraser)
             {
                 MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.InkCanvas.EditingMode = InkCanvasEditingMode.EraseByPoint;
-                MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.InkCanvas.EditingMode = InkCanvasEditingMode.EraseByPoint;
+                if (MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite != null)
+                    MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.InkCanvas.EditingMode = InkCanvasEditingMode.EraseByPoint;
             }
         }
 

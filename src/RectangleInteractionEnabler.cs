@@ -236,8 +236,9 @@ namespace Collage
                     PageViewer.ZoomCanvas.Children.Remove(ActiveRectangle);
                 }
 
-                // A zero-width or zero-height drag completes no interaction.
-                if (ActiveRectangle.Width != 0 && ActiveRectangle.Height != 0)
+                // A click without a move (the size is still NaN) or a zero-width or zero-height
+                // drag completes no interaction.
+                if (ActiveRectangle.Width > 0 && ActiveRectangle.Height > 0)
                 {
                     if (MainWindow.Current.PrimaryPageViewer.ModeSelector.CurrentMode == CanvasInteractionMode.RectangleSelection ||
                         MainWindow.Current.SecondaryPageViewer.ModeSelector.CurrentMode == CanvasInteractionMode.RectangleSelection)
@@ -249,7 +250,9 @@ namespace Collage
                     {
                         RD.CompleteInteraction(ActiveRectangle, Left, Top, Right, Bottom);
                     }
-                    if (MainWindow.Current.PrimaryPageViewer.ModeSelector.CurrentMode == CanvasInteractionMode.TextInput ||
+                    // As on the press, text input applies only when neither viewer draws
+                    // rectangles, so TB is the helper the press created.
+                    else if (MainWindow.Current.PrimaryPageViewer.ModeSelector.CurrentMode == CanvasInteractionMode.TextInput ||
                         MainWindow.Current.SecondaryPageViewer.ModeSelector.CurrentMode == CanvasInteractionMode.TextInput)
                     {
                         TB.CompleteInteraction(ActiveRectangle, Left, Top, Right, Bottom);

@@ -266,7 +266,7 @@ namespace Collage
                 // The border is pushed out by one stroke width in page units so it stays about one
                 // screen pixel thick at any zoom.
                 width = borderRectangle.StrokeThickness / ((PageElement)AdornedElement).PageComposite.ScaleTransform.ScaleX;
-                borderRectangle.Arrange(new Rect(-width, -width, desiredWidth + width, desiredHeight + width));
+                borderRectangle.Arrange(new Rect(-width, -width, desiredWidth + 2 * width, desiredHeight + 2 * width));
             }
 
             return finalSize;

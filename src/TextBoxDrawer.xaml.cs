@@ -53,19 +53,14 @@ namespace Collage
                     var textboxPageElement = (TextBoxPageElement) MainWindow.Current.PrimaryPageViewer
                         .DisplayedPageComposite.SelectedPageElement;
                     textboxPageElement.textBox.Background = FillColorSelector.SelectedColorBrush;
-                    textboxPageElement.ElementColour =
-                        MainWindow.Current.PrimaryPageViewer.TextBoxDrawer.FillColorSelector.SelectedColor;
-                    textboxPageElement.ElementColourA =
-                        MainWindow.Current.PrimaryPageViewer.TextBoxDrawer.FillColorSelector.SelectedColor.A;
-                    textboxPageElement.ElementColourR =
-                        MainWindow.Current.PrimaryPageViewer.TextBoxDrawer.FillColorSelector.SelectedColor.R;
-                    textboxPageElement.ElementColourG =
-                        MainWindow.Current.PrimaryPageViewer.TextBoxDrawer.FillColorSelector.SelectedColor.G;
-                    textboxPageElement.ElementColourB =
-                        MainWindow.Current.PrimaryPageViewer.TextBoxDrawer.FillColorSelector.SelectedColor.B;
+                    textboxPageElement.ElementColour = FillColorSelector.SelectedColor;
+                    textboxPageElement.ElementColourA = FillColorSelector.SelectedColor.A;
+                    textboxPageElement.ElementColourR = FillColorSelector.SelectedColor.R;
+                    textboxPageElement.ElementColourG = FillColorSelector.SelectedColor.G;
+                    textboxPageElement.ElementColourB = FillColorSelector.SelectedColor.B;
                 }
 
-                if (MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement is
+                if (MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite?.SelectedPageElement is
                     TextBoxPageElement)
                 {
                     var textboxPageElement = (TextBoxPageElement) MainWindow.Current.SecondaryPageViewer

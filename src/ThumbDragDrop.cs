@@ -101,9 +101,11 @@ namespace Collage
         private static void pageviewer_Drop(object sender, DragEventArgs e)
         {
             // DragType is the type captured when the drag began, so the data is fetched in that
-            // same format.
+            // same format. The sender is the page viewer: a page dropped on it opens as a picture,
+            // as a thumbnail released over a viewer does.
             object data = e.Data.GetData(DragType);
-            ((ListBox)sender).Items.Add(data);
+            if (data is PageComposite)
+                ThumbnailPanel.OpenPageAsPicture((PageComposite)data);
         }
 
         private static void listbox_Drop(object sender, DragEventArgs e)

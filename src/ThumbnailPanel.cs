@@ -53,6 +53,10 @@ namespace Collage
         {
 
             isRight = true;
+            // A press that changes no selection (on the selected item), or whose change is not
+            // put back (nothing was selected before), would leave the flag set for the next
+            // change, so it is cleared once the press has been handled.
+            Dispatcher.BeginInvoke(new Action(() => isRight = false));
             
             if(ThumbnailListBox.SelectedItem != null)
             SelectedItem = ThumbnailListBox.SelectedItem;
@@ -281,7 +285,7 @@ namespace Collage
                 // Invariant culture keeps the "/" and ":" separators literal, so log lines have
                 // the same form on every machine.
                 String currentTime = DateTime.Now.ToString("yyyy/MM/dd-HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
-                Uri curruri = new Uri(App.DataPath + @"\Images\" + MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.PageSourceUri.ToString());
+                Uri curruri = MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite != null ? new Uri(App.DataPath + @"\Images\" + MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.PageSourceUri.ToString()) : null;
                 string currentfilename;
                 if(MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite != null)
                 currentfilename = Path.GetFileName(curruri.LocalPath);
@@ -313,7 +317,7 @@ namespace Collage
             /* logging, overlay an image on to the current canvas */
 
             String currentTime = DateTime.Now.ToString("yyyy/MM/dd-HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
-            Uri curruri = new Uri(App.DataPath + @"\Images\" + MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.PageSourceUri.ToString());
+            Uri curruri = MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite != null ? new Uri(App.DataPath + @"\Images\" + MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.PageSourceUri.ToString()) : null;
             string currentfilename;
             if (MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite != null)
                 currentfilename = Path.GetFileName(curruri.LocalPath);
@@ -422,6 +426,9 @@ namespace Collage
                     ThumbnailListBox.SelectedIndex = Math.Min(index, ThumbnailListBox.Items.Count - 1);
                     ThumbnailListBox.ScrollIntoView(ThumbnailListBox.SelectedItem);
                 }
+                // The target follows the selection, so Move Up or Down never acts on the deleted page.
+                RightClickedIndex = ThumbnailListBox.SelectedIndex;
+                RightClickedItem = ThumbnailListBox.SelectedItem as PageComposite;
 
                 
             }

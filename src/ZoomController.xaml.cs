@@ -28,8 +28,8 @@ namespace Collage
         private const double InitialZoomValue = 2.0;
 
         /// <summary>
-        /// Set when a loaded page is activated and cleared by the next slider change, so the zoom
-        /// that comes from restoring or fitting a page is not logged as user zooming.
+        /// Set while a loaded page is activated, so the zoom that comes from restoring or fitting a
+        /// page is neither logged as user zooming nor moves away from the stored fit offset.
         /// </summary>
         private bool PageLoaded = false;
 
@@ -146,6 +146,7 @@ namespace Collage
                 else
                     this.PageViewer.ContentScrollViewer.ScrollToVerticalOffset(Math.Max(DisplayedPageComposite.csvverticaloffset, 0));
             }
+            PageLoaded = false;
         }
 
         protected override void DeactivateLoadedPageComposite(PageComposite pageComposite)
@@ -191,20 +192,24 @@ namespace Collage
                     double csvVOffsetScaled = (csvVOriginalOffset + (viewportHeight - viewPortHeightAtScale) / 2) * relOldZoomFactor;
                     this.PageViewer.ContentScrollViewer.ScrollToHorizontalOffset(Math.Max(csvHOffsetScaled, 0));
 
-                    // After a fit, the stored fit offset replaces the centred offset and is
-                    // refreshed with the clamped value the scroll viewer actually accepted.
-                    if (!(DisplayedPageComposite.csvhorizontaloffset == 0))
+                    // While a page is activated after a fit, the stored fit offset replaces the
+                    // centred offset and is refreshed with the clamped value the scroll viewer
+                    // actually accepted, once a layout pass has applied the scroll. A user zoom
+                    // keeps the centre and drops the stored offset.
+                    if (PageLoaded && !(DisplayedPageComposite.csvhorizontaloffset == 0))
                     {
                         this.PageViewer.ContentScrollViewer.ScrollToHorizontalOffset(Math.Max(DisplayedPageComposite.csvhorizontaloffset, 0));
+                        this.PageViewer.ContentScrollViewer.UpdateLayout();
                         DisplayedPageComposite.csvhorizontaloffset = this.PageViewer.ContentScrollViewer.HorizontalOffset;
                     }
 
                     this.PageViewer.ContentScrollViewer.ScrollToVerticalOffset(Math.Max(csvVOffsetScaled, 0));
 
 
-                    if (!(DisplayedPageComposite.csvverticaloffset == 0))
+                    if (PageLoaded && !(DisplayedPageComposite.csvverticaloffset == 0))
                     {
                         this.PageViewer.ContentScrollViewer.ScrollToVerticalOffset(Math.Max(DisplayedPageComposite.csvverticaloffset, 0));
+                        this.PageViewer.ContentScrollViewer.UpdateLayout();
                         DisplayedPageComposite.csvverticaloffset = this.PageViewer.ContentScrollViewer.VerticalOffset;
                     }
 
@@ -217,6 +222,8 @@ namespace Collage
                     // values are not logged either.
                     if (!PageLoaded)
                     {
+                        DisplayedPageComposite.csvhorizontaloffset = 0;
+                        DisplayedPageComposite.csvverticaloffset = 0;
                         if (e.NewValue > e.OldValue)
                         {
                             logwrite = Datetime + " - Zoom Up ";
@@ -230,7 +237,6 @@ namespace Collage
                             MainWindow.Logger.LogStream.WriteLine(logwrite);
                         }
                     }
-                    PageLoaded = false;
                 }
             }
         }
@@ -349,7 +355,9 @@ namespace Collage
                     this.PageViewer.ContentScrollViewer.ScrollToVerticalOffset(offsetToViewportHeight);
 
                     // Stores the offsets that the scroll viewer actually applied after clamping,
-                    // so later activations and zoom changes return to this fitted view.
+                    // so later activations return to this fitted view. Scroll requests apply at
+                    // layout, so the layout is brought up to date before they are read.
+                    this.PageViewer.ContentScrollViewer.UpdateLayout();
                     DisplayedPageComposite.csvhorizontaloffset = this.PageViewer.ContentScrollViewer.HorizontalOffset;
                     DisplayedPageComposite.csvverticaloffset = this.PageViewer.ContentScrollViewer.VerticalOffset;
                 }
