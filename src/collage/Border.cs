@@ -26,7 +26,7 @@ namespace collage
         public Size szDefaultSize;
 
         public PictureProcessing ppInitializePicture;
-        public PictureProcessing ppbComputePicturePreview;
+        public PictureProcessing ppComputePicturePreview;
 
         private const int DEFAULT_PICTURE_WIDTH = 400;
 
@@ -44,7 +44,7 @@ namespace collage
             szDefaultSize = defaultSize;
 
             ppInitializePicture = initializePicture;
-            ppbComputePicturePreview = recomputePicturePreview;
+            ppComputePicturePreview = recomputePicturePreview;
         }
 
         #endregion

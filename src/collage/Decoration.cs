@@ -18,7 +18,7 @@ namespace collage
 
         public int iLayer;
 
-        public DecorationRendering drRenderDecotation;
+        public DecorationRendering drRenderDecoration;
 
         // constructor
         public Decoration(string name, string description, int id, int layer, DecorationRendering renderDecoration)
@@ -28,7 +28,7 @@ namespace collage
             iId = id;
             iLayer = layer;
 
-            drRenderDecotation = renderDecoration;
+            drRenderDecoration = renderDecoration;
         }
 
         #region get decoration
@@ -132,11 +132,11 @@ namespace collage
         private static void RenderPaperClip(Graphics g, collage.Picture picture, Rectangle r)
         {
             // The clip is 25% of the preview height and keeps the PNG's aspect ratio.
-            int cliphight = (int)(0.25 * picture.prevHeight);
-            int clipwidth = cliphight * iPaperClip.Width / iPaperClip.Height;
+            int clipHeight = (int)(0.25 * picture.prevHeight);
+            int clipWidth = clipHeight * iPaperClip.Width / iPaperClip.Height;
             // Placed relative to the origin, not r: centred on x = 0 and straddling y =
             // -prevHeight/2. At prevHeight 400 the top is at -214, 14 pixels above that line.
-            g.DrawImage(iPaperClip, new Rectangle(-clipwidth/2, (int)(-picture.prevHeight / 2 - 0.14 * cliphight), clipwidth, cliphight));
+            g.DrawImage(iPaperClip, new Rectangle(-clipWidth/2, (int)(-picture.prevHeight / 2 - 0.14 * clipHeight), clipWidth, clipHeight));
         }
 
         static Decoration dPaperClip = new Decoration(
@@ -154,9 +154,9 @@ namespace collage
         {
             // The tape is 13% of the height. At 400 it is 52 tall with its top at -234, about
             // two-thirds above the line.
-            int cliphight = (int)(0.13 * picture.prevHeight);
-            int clipwidth = cliphight * iScotch.Width / iScotch.Height;
-            g.DrawImage(iScotch, new Rectangle(-clipwidth/2, (int)(-picture.prevHeight / 2 - 0.66 * cliphight), clipwidth, cliphight));
+            int tapeHeight = (int)(0.13 * picture.prevHeight);
+            int tapeWidth = tapeHeight * iScotch.Width / iScotch.Height;
+            g.DrawImage(iScotch, new Rectangle(-tapeWidth/2, (int)(-picture.prevHeight / 2 - 0.66 * tapeHeight), tapeWidth, tapeHeight));
         }
 
         static Decoration dScotch = new Decoration(

@@ -22,7 +22,7 @@ namespace collage
 		private System.Windows.Forms.RadioButton rbBorderWhite;
 		private System.Windows.Forms.RadioButton rbBorderTorn;
 		private System.Windows.Forms.CheckBox cbDecoShadow;
-		private System.Windows.Forms.CheckBox cbDecoRefection;
+		private System.Windows.Forms.CheckBox cbDecoReflection;
 		private System.Windows.Forms.RadioButton rbBackgroundFill;
 		private System.Windows.Forms.RadioButton rbBackgroundGradient;
 		private System.Windows.Forms.RadioButton rbBackgroundPicture;
@@ -86,7 +86,7 @@ namespace collage
 			this.gbDecorations = new System.Windows.Forms.GroupBox();
 			this.flowLayoutPanel2 = new System.Windows.Forms.FlowLayoutPanel();
 			this.cbDecoShadow = new System.Windows.Forms.CheckBox();
-			this.cbDecoRefection = new System.Windows.Forms.CheckBox();
+			this.cbDecoReflection = new System.Windows.Forms.CheckBox();
 			this.cbDecoGlossy = new System.Windows.Forms.CheckBox();
 			this.cbDecoPaperClip = new System.Windows.Forms.CheckBox();
 			this.cbDecoScotch = new System.Windows.Forms.CheckBox();
@@ -547,7 +547,7 @@ namespace collage
 			this.flowLayoutPanel2.BackgroundImage = null;
 			this.flowLayoutPanel2.BackgroundImageLayout = ((System.Windows.Forms.ImageLayout)(resources.GetObject("flowLayoutPanel2.BackgroundImageLayout")));
 			this.flowLayoutPanel2.Controls.Add(this.cbDecoShadow);
-			this.flowLayoutPanel2.Controls.Add(this.cbDecoRefection);
+			this.flowLayoutPanel2.Controls.Add(this.cbDecoReflection);
 			this.flowLayoutPanel2.Controls.Add(this.cbDecoGlossy);
 			this.flowLayoutPanel2.Controls.Add(this.cbDecoPaperClip);
 			this.flowLayoutPanel2.Controls.Add(this.cbDecoScotch);
@@ -594,35 +594,35 @@ namespace collage
 			this.cbDecoShadow.UseVisualStyleBackColor = true;
 			this.cbDecoShadow.CheckedChanged += new System.EventHandler(this.ButtonCheckedChanged);
 			// 
-			// cbDecoRefection
+			// cbDecoReflection
 			// 
-			this.cbDecoRefection.AccessibleDescription = null;
-			this.cbDecoRefection.AccessibleName = null;
-			this.cbDecoRefection.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("cbDecoRefection.Anchor")));
-			this.cbDecoRefection.Appearance = ((System.Windows.Forms.Appearance)(resources.GetObject("cbDecoRefection.Appearance")));
-			this.cbDecoRefection.AutoSize = ((bool)(resources.GetObject("cbDecoRefection.AutoSize")));
-			this.cbDecoRefection.BackgroundImage = null;
-			this.cbDecoRefection.BackgroundImageLayout = ((System.Windows.Forms.ImageLayout)(resources.GetObject("cbDecoRefection.BackgroundImageLayout")));
-			this.cbDecoRefection.CheckAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("cbDecoRefection.CheckAlign")));
-			this.cbDecoRefection.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("cbDecoRefection.Dock")));
-			this.cbDecoRefection.Enabled = ((bool)(resources.GetObject("cbDecoRefection.Enabled")));
-			this.cbDecoRefection.FlatStyle = ((System.Windows.Forms.FlatStyle)(resources.GetObject("cbDecoRefection.FlatStyle")));
-			this.cbDecoRefection.Font = null;
-			this.cbDecoRefection.Image = ((System.Drawing.Image)(resources.GetObject("cbDecoRefection.Image")));
-			this.cbDecoRefection.ImageAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("cbDecoRefection.ImageAlign")));
-			this.cbDecoRefection.ImageIndex = ((int)(resources.GetObject("cbDecoRefection.ImageIndex")));
-			this.cbDecoRefection.ImageKey = resources.GetString("cbDecoRefection.ImageKey");
-			this.cbDecoRefection.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("cbDecoRefection.ImeMode")));
-			this.cbDecoRefection.Location = ((System.Drawing.Point)(resources.GetObject("cbDecoRefection.Location")));
-			this.cbDecoRefection.Name = "cbDecoRefection";
-			this.cbDecoRefection.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("cbDecoRefection.RightToLeft")));
-			this.cbDecoRefection.Size = ((System.Drawing.Size)(resources.GetObject("cbDecoRefection.Size")));
-			this.cbDecoRefection.TabIndex = ((int)(resources.GetObject("cbDecoRefection.TabIndex")));
-			this.cbDecoRefection.TextAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("cbDecoRefection.TextAlign")));
-			this.cbDecoRefection.TextImageRelation = ((System.Windows.Forms.TextImageRelation)(resources.GetObject("cbDecoRefection.TextImageRelation")));
-			this.toolTip1.SetToolTip(this.cbDecoRefection, resources.GetString("cbDecoRefection.ToolTip"));
-			this.cbDecoRefection.UseVisualStyleBackColor = true;
-			this.cbDecoRefection.CheckedChanged += new System.EventHandler(this.ButtonCheckedChanged);
+			this.cbDecoReflection.AccessibleDescription = null;
+			this.cbDecoReflection.AccessibleName = null;
+			this.cbDecoReflection.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("cbDecoReflection.Anchor")));
+			this.cbDecoReflection.Appearance = ((System.Windows.Forms.Appearance)(resources.GetObject("cbDecoReflection.Appearance")));
+			this.cbDecoReflection.AutoSize = ((bool)(resources.GetObject("cbDecoReflection.AutoSize")));
+			this.cbDecoReflection.BackgroundImage = null;
+			this.cbDecoReflection.BackgroundImageLayout = ((System.Windows.Forms.ImageLayout)(resources.GetObject("cbDecoReflection.BackgroundImageLayout")));
+			this.cbDecoReflection.CheckAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("cbDecoReflection.CheckAlign")));
+			this.cbDecoReflection.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("cbDecoReflection.Dock")));
+			this.cbDecoReflection.Enabled = ((bool)(resources.GetObject("cbDecoReflection.Enabled")));
+			this.cbDecoReflection.FlatStyle = ((System.Windows.Forms.FlatStyle)(resources.GetObject("cbDecoReflection.FlatStyle")));
+			this.cbDecoReflection.Font = null;
+			this.cbDecoReflection.Image = ((System.Drawing.Image)(resources.GetObject("cbDecoReflection.Image")));
+			this.cbDecoReflection.ImageAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("cbDecoReflection.ImageAlign")));
+			this.cbDecoReflection.ImageIndex = ((int)(resources.GetObject("cbDecoReflection.ImageIndex")));
+			this.cbDecoReflection.ImageKey = resources.GetString("cbDecoReflection.ImageKey");
+			this.cbDecoReflection.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("cbDecoReflection.ImeMode")));
+			this.cbDecoReflection.Location = ((System.Drawing.Point)(resources.GetObject("cbDecoReflection.Location")));
+			this.cbDecoReflection.Name = "cbDecoReflection";
+			this.cbDecoReflection.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("cbDecoReflection.RightToLeft")));
+			this.cbDecoReflection.Size = ((System.Drawing.Size)(resources.GetObject("cbDecoReflection.Size")));
+			this.cbDecoReflection.TabIndex = ((int)(resources.GetObject("cbDecoReflection.TabIndex")));
+			this.cbDecoReflection.TextAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("cbDecoReflection.TextAlign")));
+			this.cbDecoReflection.TextImageRelation = ((System.Windows.Forms.TextImageRelation)(resources.GetObject("cbDecoReflection.TextImageRelation")));
+			this.toolTip1.SetToolTip(this.cbDecoReflection, resources.GetString("cbDecoReflection.ToolTip"));
+			this.cbDecoReflection.UseVisualStyleBackColor = true;
+			this.cbDecoReflection.CheckedChanged += new System.EventHandler(this.ButtonCheckedChanged);
 			// 
 			// cbDecoGlossy
 			// 

@@ -121,7 +121,7 @@ namespace collage
 			this.toolTip1.SetToolTip(this.cbDecoGlossy,resourceManager.GetString("cbDecoGlossy.tooltip"));
 			this.toolTip1.SetToolTip(this.cbDecoPaperClip,resourceManager.GetString("cbDecoPaperClip.tooltip"));
 			this.toolTip1.SetToolTip(this.cbDecoScotch,resourceManager.GetString("cbDecoScotch.tooltip"));
-			this.toolTip1.SetToolTip(this.cbDecoRefection,resourceManager.GetString("cbDecoRefection.tooltip"));
+			this.toolTip1.SetToolTip(this.cbDecoReflection,resourceManager.GetString("cbDecoReflection.tooltip"));
 
 			this.toolTip1.SetToolTip(this.rbBackgroundFill,resourceManager.GetString("rbBackgroundFill.tooltip"));
 			this.toolTip1.SetToolTip(this.rbBackgroundGradient,resourceManager.GetString("rbBackgroundGradient.tooltip"));
@@ -312,7 +312,7 @@ namespace collage
 				{
 					// The shadow is drawn before the picture so it ends up underneath. It is
 					// skipped for previews 20 px wide or less.
-					Decoration.getDropShadow().drRenderDecotation(g,p,rect);
+					Decoration.getDropShadow().drRenderDecoration(g,p,rect);
 				}
 				
 
@@ -322,25 +322,25 @@ namespace collage
 				
 				if(im != InterpolationMode.NearestNeighbor && p.hasReflexion)
 				{
-					Decoration.getReflection().drRenderDecotation(g,p,rect);
+					Decoration.getReflection().drRenderDecoration(g,p,rect);
 				}
 				
 				
 				
 				if(im != InterpolationMode.NearestNeighbor && p.hasGloss)
 				{
-					Decoration.getGlossy().drRenderDecotation(g,p,rect);
+					Decoration.getGlossy().drRenderDecoration(g,p,rect);
 				}
 				
 				
 				if(im != InterpolationMode.NearestNeighbor && p.hasPaperClip)
 				{
-					Decoration.getPaperClip().drRenderDecotation(g,p,rect);
+					Decoration.getPaperClip().drRenderDecoration(g,p,rect);
 				}
 				
 				if(im != InterpolationMode.NearestNeighbor && p.hasScotch)
 				{
-					Decoration.getScotch().drRenderDecotation(g,p,rect);
+					Decoration.getScotch().drRenderDecoration(g,p,rect);
 				}
 				
 				
@@ -387,9 +387,9 @@ namespace collage
 			
 			// This uses the old buffer size as the reference, so it must run before previewBuffer
 			// is replaced below.
-			float width = (float) outputWidth / oldWidth;
-			float height = (float) outputHeight / oldHeight;
-			float mean = (width + height) / 2;
+			float widthRatio = (float) outputWidth / oldWidth;
+			float heightRatio = (float) outputHeight / oldHeight;
+			float mean = (widthRatio + heightRatio) / 2;
 			
 			this.previewBox.Width = this.outputWidth;
 			this.previewBox.Height = this.outputHeight;
@@ -403,8 +403,8 @@ namespace collage
 					String.Format(
 						resourceManager.GetString("mLoadingPicture.message"),
 						++i, pictures.Count));
-				p.posX = (int) (p.posX * width);
-				p.posY = (int) (p.posY * height);
+				p.posX = (int) (p.posX * widthRatio);
+				p.posY = (int) (p.posY * heightRatio);
 				p.scaleFactor *= mean;
 				
 				p.computePreview();
@@ -508,7 +508,7 @@ namespace collage
 				rbBorderTorn.Enabled = true;
 				
 				cbDecoShadow.Enabled = true;
-				cbDecoRefection.Enabled = true;
+				cbDecoReflection.Enabled = true;
 				cbDecoGlossy.Enabled = true;
 				cbDecoPaperClip.Enabled = true;
 				cbDecoScotch.Enabled = true;
@@ -527,7 +527,7 @@ namespace collage
 					rbBorderTorn.Checked = true;
 				
 				cbDecoShadow.Checked = this.selectedPic.hasShadow;
-				cbDecoRefection.Checked = this.selectedPic.hasReflexion;
+				cbDecoReflection.Checked = this.selectedPic.hasReflexion;
 				cbDecoGlossy.Checked = selectedPic.hasGloss;
 				cbDecoPaperClip.Checked = this.selectedPic.hasPaperClip;
 				cbDecoScotch.Checked = selectedPic.hasScotch;
@@ -539,7 +539,7 @@ namespace collage
 				rbBorderTorn.Checked = false;
 				
 				cbDecoShadow.Checked = false;
-				cbDecoRefection.Checked=false;
+				cbDecoReflection.Checked=false;
 				
 				rbBorderSimple.Enabled = false;
 				rbBorderPolaroid.Enabled = false;
@@ -547,7 +547,7 @@ namespace collage
 				rbBorderTorn.Enabled = false;
 				
 				cbDecoShadow.Enabled = false;
-				cbDecoRefection.Enabled=false;
+				cbDecoReflection.Enabled=false;
 				
 				cbDecoGlossy.Enabled = false;
 				cbDecoPaperClip.Enabled=false;
@@ -985,9 +985,9 @@ namespace collage
 			} else if(sender == this.cbDecoShadow && this.selectedPic != null)
 			{
 				this.selectedPic.hasShadow = this.cbDecoShadow.Checked;
-			} else if(sender == this.cbDecoRefection && this.selectedPic != null)
+			} else if(sender == this.cbDecoReflection && this.selectedPic != null)
 			{
-				this.selectedPic.hasReflexion = this.cbDecoRefection.Checked;
+				this.selectedPic.hasReflexion = this.cbDecoReflection.Checked;
 			} else if(sender == this.cbDecoGlossy && this.selectedPic != null)
 			{
 				this.selectedPic.hasGloss = this.cbDecoGlossy.Checked;

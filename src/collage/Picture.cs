@@ -142,7 +142,7 @@ namespace collage
             // Initialization must run before the preview is computed, and ComputeReflexion below
             // needs that preview.
             border.ppInitializePicture (this, buffer);
-            border.ppbComputePicturePreview(this, buffer);
+            border.ppComputePicturePreview(this, buffer);
 
             // do we have a reflexion ?
             if (hasReflexion == true)

@@ -128,7 +128,7 @@ namespace collage.Tests
             Assert.Same(Border.getWhiteBorder(), p.border);
             Get<RadioButton>("rbBorderSimple").Checked = true;
             Assert.Same(Border.getSimpleBorder(), p.border);
-            foreach (string name in new[] { "cbDecoShadow", "cbDecoRefection", "cbDecoGlossy", "cbDecoPaperClip", "cbDecoScotch" })
+            foreach (string name in new[] { "cbDecoShadow", "cbDecoReflection", "cbDecoGlossy", "cbDecoPaperClip", "cbDecoScotch" })
                 Get<CheckBox>(name).Checked = !Get<CheckBox>(name).Checked;
             Assert.Equal(new[] { false, true, true, true, true }, new[] { p.hasShadow, p.hasReflexion, p.hasGloss, p.hasPaperClip, p.hasScotch });
             Assert.NotNull(p.reflexion);
