@@ -76,7 +76,7 @@ namespace collage
             g.Clear(Color.Transparent);
             // A transparent one-pixel ring is left on every side, as in the other frame styles.
             g.DrawImage(buffer, new RectangleF(1, 1, picture.prevWidth - 2, picture.prevHeight - 2),
-                (RectangleF)picture.clipBounds, GraphicsUnit.Pixel);
+                picture.clipBounds, GraphicsUnit.Pixel);
 
             g.Dispose();
         }
@@ -124,9 +124,6 @@ namespace collage
             g.InterpolationMode = InterpolationMode.HighQualityBicubic;
             g.Clear(Color.Transparent);
 
-            // clear
-            g.Clear(Color.Transparent);
-
             // polaroid paper
             Brush b = new SolidBrush(Color.FromArgb(255, 217, 217, 217));
             // Grey card, inset one pixel like the other styles.
@@ -137,9 +134,9 @@ namespace collage
 
             // image
             g.DrawImage(buffer,
-                new RectangleF(off, off, POLA_PREVIEW_IMG_PERCENT * (float)picture.prevWidth,
-                    POLA_PREVIEW_IMG_PERCENT * (float)picture.prevWidth),
-                (RectangleF)picture.clipBounds, GraphicsUnit.Pixel);
+                new RectangleF(off, off, POLA_PREVIEW_IMG_PERCENT * picture.prevWidth,
+                    POLA_PREVIEW_IMG_PERCENT * picture.prevWidth),
+                picture.clipBounds, GraphicsUnit.Pixel);
 
             // legend
             if (picture.legend != "")
@@ -150,7 +147,7 @@ namespace collage
                 format.LineAlignment = StringAlignment.Center;
 
                 // The size is in points and tracks the card height: 428 * 0.05 gives 21.4.
-                Font font = new Font("Calibri", (float)picture.prevHeight * POLA_FONT_SIZE_PERCENT, FontStyle.Bold);
+                Font font = new Font("Calibri", picture.prevHeight * POLA_FONT_SIZE_PERCENT, FontStyle.Bold);
 
                 // On a 355x428 card this is (35.5, 342.4, 284, 81.3). The image ends at 337.5, so
                 // the caption sits below it.
@@ -209,7 +206,6 @@ namespace collage
 
             g.InterpolationMode = InterpolationMode.HighQualityBicubic;
             g.Clear(Color.Transparent);
-            g.Clear(Color.Transparent);
             g.FillRectangle(Brushes.White, 1, 1, picture.prevWidth - 2, picture.prevHeight - 2);
 
             // The margin is 3% of each side separately, so 400x300 gives 12 and 9 and a 376x282
@@ -218,7 +214,7 @@ namespace collage
             float dh = WHITEBORDER_SIZE_PERCENT * picture.prevHeight;
 
             g.DrawImage(buffer, new RectangleF(dw, dh, picture.prevWidth - 2 * dw, picture.prevHeight - 2 * dh),
-                (RectangleF)picture.clipBounds, GraphicsUnit.Pixel);
+                picture.clipBounds, GraphicsUnit.Pixel);
 
             g.Dispose();
         }
@@ -238,12 +234,8 @@ namespace collage
         public static Border getTornBorder() { return bTornBorder; }
         private static void initializePictureTornPaper(Picture picture, Image buffer)
         {
-            // Same sizing as no border. With a at 0 the size stays unchanged.
+            // Same sizing as no border.
             initializePictureNoBorder(picture, buffer);
-            int a = 0;
-
-            picture.prevWidth += a;
-            picture.prevHeight += a;
         }
 
         private static void computePreviewTornPaper(Picture picture, Image buffer)
@@ -259,19 +251,16 @@ namespace collage
             g.InterpolationMode = InterpolationMode.HighQualityBicubic;
             g.Clear(Color.Transparent);
 
-            // clear
-            g.Clear(Color.Transparent);
-
             // torn paper
             g.DrawImage(bTornBorderImage, new RectangleF(1, 1, picture.prevWidth - 2, picture.prevHeight - 2));
 
             // image
-            float off = System.Math.Max(picture.prevWidth, picture.prevHeight) * (1.0f - TORN_PICTURE_SIZE_PERCENT);
+            float off = Math.Max(picture.prevWidth, picture.prevHeight) * (1.0f - TORN_PICTURE_SIZE_PERCENT);
             // One margin for all sides, taken from the longer side. 400x300 gives off 64 and a
             // 336x236 image at (32, 32).
             g.DrawImage(buffer,
                 new RectangleF(off / 2, off / 2, picture.prevWidth - off, picture.prevHeight - off),
-                (RectangleF)picture.clipBounds, GraphicsUnit.Pixel);
+                picture.clipBounds, GraphicsUnit.Pixel);
 
             g.Dispose();
             bTornBorderImage.Dispose();

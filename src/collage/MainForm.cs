@@ -676,16 +676,16 @@ namespace collage
 				// Handles are 16 px and centred on their points, matching the +-8 px hit test in
 				// PreviewBoxMouseDown. Corners are circles for rotate-and-scale, and edge
 				// midpoints are squares for shear.
-				g.FillEllipse(Brushes.AntiqueWhite, selectedPic.points[0].X-8, selectedPic.points[0].Y-8, 16, 16);
-				g.FillEllipse(Brushes.AntiqueWhite, selectedPic.points[1].X-8, selectedPic.points[1].Y-8, 16, 16);
-				g.FillEllipse(Brushes.AntiqueWhite, selectedPic.points[2].X-8, selectedPic.points[2].Y-8, 16, 16);
-				g.FillEllipse(Brushes.AntiqueWhite, selectedPic.points[3].X-8, selectedPic.points[3].Y-8, 16, 16);
+				g.FillEllipse(Brushes.AntiqueWhite, selectedPic.points[0].X-ANCHOR_SIZE/2, selectedPic.points[0].Y-ANCHOR_SIZE/2, ANCHOR_SIZE, ANCHOR_SIZE);
+				g.FillEllipse(Brushes.AntiqueWhite, selectedPic.points[1].X-ANCHOR_SIZE/2, selectedPic.points[1].Y-ANCHOR_SIZE/2, ANCHOR_SIZE, ANCHOR_SIZE);
+				g.FillEllipse(Brushes.AntiqueWhite, selectedPic.points[2].X-ANCHOR_SIZE/2, selectedPic.points[2].Y-ANCHOR_SIZE/2, ANCHOR_SIZE, ANCHOR_SIZE);
+				g.FillEllipse(Brushes.AntiqueWhite, selectedPic.points[3].X-ANCHOR_SIZE/2, selectedPic.points[3].Y-ANCHOR_SIZE/2, ANCHOR_SIZE, ANCHOR_SIZE);
 				
-				g.FillRectangle(Brushes.AntiqueWhite, selectedPic.points[5].X-8, selectedPic.points[5].Y-8, 16,16);
-				g.FillRectangle(Brushes.AntiqueWhite, selectedPic.points[6].X-8, selectedPic.points[6].Y-8, 16,16);
+				g.FillRectangle(Brushes.AntiqueWhite, selectedPic.points[5].X-ANCHOR_SIZE/2, selectedPic.points[5].Y-ANCHOR_SIZE/2, ANCHOR_SIZE, ANCHOR_SIZE);
+				g.FillRectangle(Brushes.AntiqueWhite, selectedPic.points[6].X-ANCHOR_SIZE/2, selectedPic.points[6].Y-ANCHOR_SIZE/2, ANCHOR_SIZE, ANCHOR_SIZE);
 				
 				Pen p = new Pen(Color.AntiqueWhite);
-				p.Width = 2f;
+				p.Width = ANCHOR_BORDER_SIZE;
 				
 				g.DrawLine(p, selectedPic.points[0].X, selectedPic.points[0].Y,
 				           selectedPic.points[1].X,selectedPic.points[1].Y);
@@ -699,13 +699,13 @@ namespace collage
 				
 				p.Color = Color.Black;
 				
-				g.DrawEllipse(p,selectedPic.points[0].X-8, selectedPic.points[0].Y-8, 16,16);
-				g.DrawEllipse(p,selectedPic.points[1].X-8, selectedPic.points[1].Y-8, 16,16);
-				g.DrawEllipse(p,selectedPic.points[2].X-8, selectedPic.points[2].Y-8, 16,16);
-				g.DrawEllipse(p,selectedPic.points[3].X-8, selectedPic.points[3].Y-8, 16,16);
+				g.DrawEllipse(p,selectedPic.points[0].X-ANCHOR_SIZE/2, selectedPic.points[0].Y-ANCHOR_SIZE/2, ANCHOR_SIZE, ANCHOR_SIZE);
+				g.DrawEllipse(p,selectedPic.points[1].X-ANCHOR_SIZE/2, selectedPic.points[1].Y-ANCHOR_SIZE/2, ANCHOR_SIZE, ANCHOR_SIZE);
+				g.DrawEllipse(p,selectedPic.points[2].X-ANCHOR_SIZE/2, selectedPic.points[2].Y-ANCHOR_SIZE/2, ANCHOR_SIZE, ANCHOR_SIZE);
+				g.DrawEllipse(p,selectedPic.points[3].X-ANCHOR_SIZE/2, selectedPic.points[3].Y-ANCHOR_SIZE/2, ANCHOR_SIZE, ANCHOR_SIZE);
 				
-				g.DrawRectangle(p, selectedPic.points[5].X-8, selectedPic.points[5].Y-8, 16,16);
-				g.DrawRectangle(p, selectedPic.points[6].X-8, selectedPic.points[6].Y-8, 16,16);
+				g.DrawRectangle(p, selectedPic.points[5].X-ANCHOR_SIZE/2, selectedPic.points[5].Y-ANCHOR_SIZE/2, ANCHOR_SIZE, ANCHOR_SIZE);
+				g.DrawRectangle(p, selectedPic.points[6].X-ANCHOR_SIZE/2, selectedPic.points[6].Y-ANCHOR_SIZE/2, ANCHOR_SIZE, ANCHOR_SIZE);
 			}
 			
 			g.ResetTransform();
@@ -730,17 +730,17 @@ namespace collage
 			// An existing selection gets first chance: corner handles, then shear handles, then
 			// its body. Only if all of these miss does hit-testing fall through to every picture.
 			if(selectedPic != null && editing == EDITION_NONE_STRING) {
-				if(Math.Abs(selectedPic.points[0].X - e.X) < 8 && Math.Abs(selectedPic.points[0].Y-e.Y) < 8)
+				if(Math.Abs(selectedPic.points[0].X - e.X) < ANCHOR_SIZE/2 && Math.Abs(selectedPic.points[0].Y-e.Y) < ANCHOR_SIZE/2)
 					editing = EDITION_RESIZE_ROTATE_STRING;
-				else if(Math.Abs(selectedPic.points[1].X - e.X) < 8 && Math.Abs(selectedPic.points[1].Y-e.Y) < 8)
+				else if(Math.Abs(selectedPic.points[1].X - e.X) < ANCHOR_SIZE/2 && Math.Abs(selectedPic.points[1].Y-e.Y) < ANCHOR_SIZE/2)
 					editing = EDITION_RESIZE_ROTATE_STRING;
-				else if(Math.Abs(selectedPic.points[2].X - e.X) < 8 && Math.Abs(selectedPic.points[2].Y-e.Y) < 8)
+				else if(Math.Abs(selectedPic.points[2].X - e.X) < ANCHOR_SIZE/2 && Math.Abs(selectedPic.points[2].Y-e.Y) < ANCHOR_SIZE/2)
 					editing = EDITION_RESIZE_ROTATE_STRING;
-				else if(Math.Abs(selectedPic.points[3].X - e.X) < 8 && Math.Abs(selectedPic.points[3].Y-e.Y) < 8)
+				else if(Math.Abs(selectedPic.points[3].X - e.X) < ANCHOR_SIZE/2 && Math.Abs(selectedPic.points[3].Y-e.Y) < ANCHOR_SIZE/2)
 					editing = EDITION_RESIZE_ROTATE_STRING;
-				else if(Math.Abs(selectedPic.points[5].X - e.X) < 8 && Math.Abs(selectedPic.points[5].Y-e.Y) < 8)
+				else if(Math.Abs(selectedPic.points[5].X - e.X) < ANCHOR_SIZE/2 && Math.Abs(selectedPic.points[5].Y-e.Y) < ANCHOR_SIZE/2)
 					editing = EDITION_SHEAR_STRING;
-				else if(Math.Abs(selectedPic.points[6].X - e.X) < 8 && Math.Abs(selectedPic.points[6].Y-e.Y) < 8)
+				else if(Math.Abs(selectedPic.points[6].X - e.X) < ANCHOR_SIZE/2 && Math.Abs(selectedPic.points[6].Y-e.Y) < ANCHOR_SIZE/2)
 					editing = EDITION_SHEAR_STRING;
 				else if(selectedPic.region.IsVisible(e.X, e.Y))
 					editing = EDITION_MOVE_STRING;

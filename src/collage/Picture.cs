@@ -181,7 +181,7 @@ namespace collage
                 byte[] orientation = img.GetPropertyItem (274).Value;
                 img.RotateFlip (orientations[orientation[0] | orientation[1]]);
             }
-            catch (Exception e)
+            catch (Exception)
             {
             }
 
@@ -195,14 +195,14 @@ namespace collage
             StringBuilder strValue = new StringBuilder(255);
             // The section is the bare file name; an absent key yields the empty default and no
             // rotation.
-            int x = GetPrivateProfileString(System.IO.Path.GetFileName(fileName), "rotate", "", strValue, 255,
+            GetPrivateProfileString(System.IO.Path.GetFileName(fileName), "rotate", "", strValue, 255,
                 Path.GetDirectoryName(fileName) + Path.DirectorySeparatorChar + "picasa.ini");
             strRotation = strValue.ToString();
-            if (strRotation == "rotate(1)") //90Â° rotation
+            if (strRotation == "rotate(1)") //90° rotation
                 img.RotateFlip(RotateFlipType.Rotate90FlipNone);
-            else if (strRotation == "rotate(2)") //180Â° rotation
+            else if (strRotation == "rotate(2)") //180° rotation
                 img.RotateFlip(RotateFlipType.Rotate180FlipNone);
-            else if (strRotation == "rotate(3)") //270Â° rotation
+            else if (strRotation == "rotate(3)") //270° rotation
                 img.RotateFlip(RotateFlipType.Rotate270FlipNone);
         }
 
@@ -229,7 +229,7 @@ namespace collage
             process.WaitForExit();
             // Drops the last three characters of the output; output shorter than that gives an
             // empty caption.
-            return output.Substring(0, Math.Max (output.Length - 3, 0));;
+            return output.Substring(0, Math.Max (output.Length - 3, 0));
         }
 
         /// <summary>
