@@ -7,7 +7,7 @@ namespace Collage
     using System.IO;
 
     /// <summary>
-    /// Interaction logic for login.xaml
+    /// Interaction logic for Login.xaml
     /// </summary>
     public partial class Login : Window
     {
