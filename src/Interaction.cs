@@ -85,14 +85,14 @@ namespace Collage
                 new RoutedEventHandler(MainWindow.Current.TextBoxDrawerMenuItem_Click);
             primaryInteractionModeName.Items.Add(primaryTextBoxDrawerMenuItem);
 
-            MenuItem primaryHorizontly = new MenuItem();
-            primaryHorizontly.Header = "Fit Horizontly";
-            primaryHorizontly.Click += new RoutedEventHandler(MainWindow.Current.PrimaryHorizontlyMenuItem_Click);
-            primaryContextMenu.Items.Add(primaryHorizontly);
+            MenuItem primaryHorizontally = new MenuItem();
+            primaryHorizontally.Header = "Fit Horizontly";
+            primaryHorizontally.Click += new RoutedEventHandler(MainWindow.Current.PrimaryHorizontallyMenuItem_Click);
+            primaryContextMenu.Items.Add(primaryHorizontally);
 
             MenuItem primaryVertically = new MenuItem();
             primaryVertically.Header = "Fit Vertically";
-            primaryVertically.Click += new RoutedEventHandler(MainWindow.Current.PrimaryVerticallytlyMenuItem_Click);
+            primaryVertically.Click += new RoutedEventHandler(MainWindow.Current.PrimaryVerticallyMenuItem_Click);
             primaryContextMenu.Items.Add(primaryVertically);
 
             //Setting the context menu on the PageViewer
@@ -236,14 +236,14 @@ namespace Collage
                 new RoutedEventHandler(MainWindow.Current.TextBoxDrawerMenuItem_Click);
             secondaryInteractionModeName.Items.Add(secondaryTextBoxDrawerMenuItem);
 
-            MenuItem secondaryHorizontly = new MenuItem();
-            secondaryHorizontly.Header = "Fit Horizontly";
-            secondaryHorizontly.Click += new RoutedEventHandler(MainWindow.Current.SecondaryHorizontlyMenuItem_Click);
-            secondaryContextMenu.Items.Add(secondaryHorizontly);
+            MenuItem secondaryHorizontally = new MenuItem();
+            secondaryHorizontally.Header = "Fit Horizontly";
+            secondaryHorizontally.Click += new RoutedEventHandler(MainWindow.Current.SecondaryHorizontallyMenuItem_Click);
+            secondaryContextMenu.Items.Add(secondaryHorizontally);
 
             MenuItem secondaryVertically = new MenuItem();
             secondaryVertically.Header = "Fit Vertically";
-            secondaryVertically.Click += new RoutedEventHandler(MainWindow.Current.SecondaryVerticallytlyMenuItem_Click);
+            secondaryVertically.Click += new RoutedEventHandler(MainWindow.Current.SecondaryVerticallyMenuItem_Click);
             secondaryContextMenu.Items.Add(secondaryVertically);
 
             //Setting the context menu on the PageViewer

@@ -1063,22 +1063,22 @@ namespace Collage
 
 		#region Rendering PageComponent types
 
-		public void PrimaryHorizontlyMenuItem_Click(object sender, RoutedEventArgs e)
+		public void PrimaryHorizontallyMenuItem_Click(object sender, RoutedEventArgs e)
 		{
 			PrimaryPageViewer.ZoomController.FitHorizontalButton_Click(sender, e);
 		}
 
-		public void SecondaryHorizontlyMenuItem_Click(object sender, RoutedEventArgs e)
+		public void SecondaryHorizontallyMenuItem_Click(object sender, RoutedEventArgs e)
 		{
 			SecondaryPageViewer.ZoomController.FitHorizontalButton_Click(sender, e);
 		}
 
-		public void PrimaryVerticallytlyMenuItem_Click(object sender, RoutedEventArgs e)
+		public void PrimaryVerticallyMenuItem_Click(object sender, RoutedEventArgs e)
 		{
 			PrimaryPageViewer.ZoomController.FitVerticalButton_Click(sender, e);
 		}
 
-		public void SecondaryVerticallytlyMenuItem_Click(object sender, RoutedEventArgs e)
+		public void SecondaryVerticallyMenuItem_Click(object sender, RoutedEventArgs e)
 		{
 			SecondaryPageViewer.ZoomController.FitVerticalButton_Click(sender, e);
 		}
@@ -1123,12 +1123,12 @@ namespace Collage
 			FreeformInkButton_Click(sender, e);
 		}
 
-		private void HypherLinkerMenuItem_Click(object sender, RoutedEventArgs e)
+		private void HyperlinkerMenuItem_Click(object sender, RoutedEventArgs e)
 		{
 			PrimaryPageViewer.ModeSelector.CurrentMode = CanvasInteractionMode.Hyperlinking;
 		}
 
-		private void SecHypherLinkerMenuItem_Click(object sender, RoutedEventArgs e)
+		private void SecHyperlinkerMenuItem_Click(object sender, RoutedEventArgs e)
 		{
 			SecondaryPageViewer.ModeSelector.CurrentMode = CanvasInteractionMode.Hyperlinking;
 		}

@@ -165,7 +165,7 @@ namespace Collage
         {
             // Dimming applies only when the dimming check box is ticked or in its third state, and
             // only while an image element is selected.
-            if (MainWindow.Current.PrimaryPageViewer.IsMouseOver == true && MainWindow.Current.PrimaryPageViewer.RectangleSelector.DimmmingCheckBox.IsChecked != false)
+            if (MainWindow.Current.PrimaryPageViewer.IsMouseOver == true && MainWindow.Current.PrimaryPageViewer.RectangleSelector.DimmingCheckBox.IsChecked != false)
             {
                 
                 if (MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.SelectedPageElement is ImagePageElement)
@@ -179,7 +179,7 @@ namespace Collage
            
             // When the mouse is over the secondary viewer, the primary viewer's composite and
             // selection are still the ones used here.
-            if (MainWindow.Current.SecondaryPageViewer.IsMouseOver == true && MainWindow.Current.PrimaryPageViewer.RectangleSelector.DimmmingCheckBox.IsChecked != false)
+            if (MainWindow.Current.SecondaryPageViewer.IsMouseOver == true && MainWindow.Current.PrimaryPageViewer.RectangleSelector.DimmingCheckBox.IsChecked != false)
             {
                 if (MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite != null)
                 {

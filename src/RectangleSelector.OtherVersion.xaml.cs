@@ -109,7 +109,7 @@ namespace Collage
                 // Hiding the ink canvas lets page elements receive mouse input for selecting and
                 // resizing.
                 MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.InkCanvas.Visibility = Visibility.Hidden;
-                MainWindow.Current.RectangleSelector.DimmmingCheckBox.Visibility = Visibility.Visible;
+                MainWindow.Current.RectangleSelector.DimmingCheckBox.Visibility = Visibility.Visible;
                 MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.EnablePageElementEditingMode();
             }
 
@@ -117,7 +117,7 @@ namespace Collage
             {
                 MainWindow.Current.SecondaryPageViewer.SelectedPageElement = null;
                 MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.InkCanvas.Visibility = Visibility.Hidden;
-                MainWindow.Current.RectangleSelector.DimmmingCheckBox.Visibility = Visibility.Visible;
+                MainWindow.Current.RectangleSelector.DimmingCheckBox.Visibility = Visibility.Visible;
                 MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.EnablePageElementEditingMode();
             }
         }
@@ -142,7 +142,7 @@ namespace Collage
                 MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.InkCanvas.Visibility = Visibility.Visible;
                 // Only the primary branch brings the drawing control panel back.
                 MainWindow.Current.DrawingControlPanel.startVisible();
-                MainWindow.Current.RectangleSelector.DimmmingCheckBox.Visibility = Visibility.Hidden;
+                MainWindow.Current.RectangleSelector.DimmingCheckBox.Visibility = Visibility.Hidden;
             }
 
             if (ActivatedPageViewer.Name == "SecondaryPageViewer")
@@ -153,7 +153,7 @@ namespace Collage
                 MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.DisableBackgroundColour();
                 MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.DisablePageElementEditingMode();
                 MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.InkCanvas.Visibility = Visibility.Visible;
-                MainWindow.Current.RectangleSelector.DimmmingCheckBox.Visibility = Visibility.Hidden;
+                MainWindow.Current.RectangleSelector.DimmingCheckBox.Visibility = Visibility.Hidden;
             }
         }
         #endregion Methods 

@@ -16,7 +16,7 @@ namespace Collage
     /// </summary>
     public partial class RectangleSelector : RectangleInteractionEnabler
     {
-        public static int threeshold = 20;
+        public static int threshold = 20;
 
         private Canvas pageElementCanvas;
 
@@ -223,7 +223,7 @@ namespace Collage
             // Ticking Dimming clears the dim by making the background fully transparent; unticking
             // it applies a 0.8-opacity MidnightBlue wash when the page holds an image element and
             // the selected element is not a RectanglePageElement.
-            if (DimmmingCheckBox.IsChecked == true)
+            if (DimmingCheckBox.IsChecked == true)
             {
                 if (MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.PageElementCanvas.Background != null)
                     MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.PageElementCanvas.Background.Opacity = 0;
