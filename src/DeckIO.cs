@@ -34,7 +34,7 @@ namespace Collage
         public static RectangleDrawer RD = new RectangleDrawer();
         // serialize and save the files 
         public static void SaveAsTPT(FileInfo file) 
-        {   DirectoryInfo directMomo;
+        {   DirectoryInfo mediaDirectory;
             using (FileStream tptFile = file.Open(FileMode.Create, FileAccess.Write))
             {
                 foreach (PageComposite pageComposite in MainWindow.Current.PageComposites)
@@ -69,28 +69,28 @@ namespace Collage
                         }
                     }
              
-                    BinaryFormatter formattor = new BinaryFormatter();
-                    //serialise the PageComposite element the list Canmeo Strokes and ImageSourceURI
-                    formattor.Serialize(tptFile, pageComposite);// for saving the page files.
+                    BinaryFormatter formatter = new BinaryFormatter();
+                    //serialise the PageComposite element, the list of strokes and ImageSourceURI
+                    formatter.Serialize(tptFile, pageComposite);// for saving the page files.
                   
                     if (pageComposite.isImagePageComposite)
                     {
                         MemoryStream stream = new MemoryStream();
-                        System.Drawing.Image img = System.Drawing.Image.FromFile(App.DataPath + "\\Images\\" + (string)pageComposite.PageSourceUri.ToString());
+                        System.Drawing.Image img = System.Drawing.Image.FromFile(App.DataPath + "\\Images\\" + pageComposite.PageSourceUri.ToString());
                         img.Save(stream, img.RawFormat);
                         string imageString = Convert.ToBase64String(stream.ToArray());
-                        formattor.Serialize(tptFile, imageString);
+                        formatter.Serialize(tptFile, imageString);
                     }
                     else
                     {
                         string[] data = file.Name.Split('.');
                         string directory = file.DirectoryName;
-                        directMomo = new DirectoryInfo(directory + "\\" + data[0]);
+                        mediaDirectory = new DirectoryInfo(directory + "\\" + data[0]);
                         if (!Directory.Exists(directory + "\\" + data[0]))
-                            directMomo = Directory.CreateDirectory(directory + "\\" + data[0]);
-                        if (!File.Exists(directMomo.FullName + "\\"+(string)pageComposite.PageSourceUri.ToString()))
+                            mediaDirectory = Directory.CreateDirectory(directory + "\\" + data[0]);
+                        if (!File.Exists(mediaDirectory.FullName + "\\"+pageComposite.PageSourceUri.ToString()))
                         {
-                            File.Copy(App.DataPath + "\\Images\\" + (string)pageComposite.PageSourceUri.ToString(), directMomo.FullName + "\\"+(string)pageComposite.PageSourceUri.ToString());
+                            File.Copy(App.DataPath + "\\Images\\" + pageComposite.PageSourceUri.ToString(), mediaDirectory.FullName + "\\"+pageComposite.PageSourceUri.ToString());
                         }
                     }
                     if (pageComposite.scaleXvalue != 0.0)
@@ -103,7 +103,7 @@ namespace Collage
                         pageComposite.ScaleTransform.ScaleY = pageComposite.scaleYvalue;
                       
                     }
-                    formattor.Serialize(tptFile, strokelist);
+                    formatter.Serialize(tptFile, strokelist);
                    
                    
                     //page consist of canvas and pageElements
@@ -235,11 +235,11 @@ namespace Collage
                     cal.Textnumber = Textcount;
 
                     //serialise the  List memo of  Rectangles,textbox,Image ,Media which are collected
-                    formattor.Serialize(tptFile, cal);
-                    formattor.Serialize(tptFile, meMentoRect);
-                    formattor.Serialize(tptFile, meMentoText);
-                    formattor.Serialize(tptFile, meMentoImage);
-                    formattor.Serialize(tptFile, meMentoMedia);
+                    formatter.Serialize(tptFile, cal);
+                    formatter.Serialize(tptFile, meMentoRect);
+                    formatter.Serialize(tptFile, meMentoText);
+                    formatter.Serialize(tptFile, meMentoImage);
+                    formatter.Serialize(tptFile, meMentoMedia);
                     Rectcount = 0;
                     Textcount = 0;
                     Imagecounts = 0;
@@ -284,12 +284,12 @@ namespace Collage
                         Byte[] tempByte = Convert.FromBase64String(imgString);//convert the string to data stream
                         MemoryStream mStream = new MemoryStream(tempByte, 0, tempByte.Length);
                         System.Drawing.Image deserializedImage = System.Drawing.Image.FromStream(mStream);
-                        if (!File.Exists(App.DataPath + "\\Images\\" + (string)pageComposite.PageSourceUri.ToString()))
+                        if (!File.Exists(App.DataPath + "\\Images\\" + pageComposite.PageSourceUri.ToString()))
                         {
 
 
-                            deserializedImage.Save(App.DataPath + "\\Images\\" + (string)pageComposite.PageSourceUri.ToString());
-                            while (!File.Exists(App.DataPath + "\\Images\\" + (string)pageComposite.PageSourceUri.ToString()))
+                            deserializedImage.Save(App.DataPath + "\\Images\\" + pageComposite.PageSourceUri.ToString());
+                            while (!File.Exists(App.DataPath + "\\Images\\" + pageComposite.PageSourceUri.ToString()))
                             {
 
                             }
@@ -303,12 +303,12 @@ namespace Collage
                         {
                             string[] data = { file.DirectoryName + "\\" + file.Name.Split('.')[0] };
                             pageComposite.PageSourceUri = new Uri(Path.GetFileName(System.Web.HttpUtility.UrlDecode(pageComposite.PageSourceUri.ToString())), UriKind.Relative);
-                            if (!File.Exists(App.DataPath + "\\Images\\" + (string)pageComposite.PageSourceUri.ToString()))
+                            if (!File.Exists(App.DataPath + "\\Images\\" + pageComposite.PageSourceUri.ToString()))
                             {
                                 if (Directory.Exists(data[0]))
                                 {
-                                    File.Copy(data[0] + "\\" + (string)pageComposite.PageSourceUri.ToString(), App.DataPath + "\\Images\\" + (string)pageComposite.PageSourceUri.ToString());
-                                    while (!File.Exists(App.DataPath + "\\Images\\" + (string)pageComposite.PageSourceUri.ToString()))
+                                    File.Copy(data[0] + "\\" + pageComposite.PageSourceUri.ToString(), App.DataPath + "\\Images\\" + pageComposite.PageSourceUri.ToString());
+                                    while (!File.Exists(App.DataPath + "\\Images\\" + pageComposite.PageSourceUri.ToString()))
                                     {
 
                                     }
@@ -464,7 +464,6 @@ namespace Collage
                                     BitmapImage bimage = new BitmapImage();
                                     bimage.BeginInit();
                                     bimage.CacheOption = BitmapCacheOption.OnLoad;
-                                    string appDir = Environment.CurrentDirectory;
                                     string dir = App.DataPath + "\\Images\\" + Path.GetFileName(Imagemento[i].imageexception); // the embedded copy restored above
 
                                     bimage.UriSource = new Uri(dir);
@@ -477,10 +476,10 @@ namespace Collage
                                 element.Width = Imagemento[i].width;
                                 element.Height = Imagemento[i].height;
                                 double Imageleft = Imagemento[i].Imageleft;
-                                double Imagenop = Imagemento[i].Imagetop;
+                                double Imagetop = Imagemento[i].Imagetop;
                                 element.left = Imagemento[i].Imageleft;
                                 element.top = Imagemento[i].Imagetop;
-                                pageComposite.AddPageElement(element, Imageleft, Imagenop, true);
+                                pageComposite.AddPageElement(element, Imageleft, Imagetop, true);
                             }
                         }
                         for (int i = 0; i < Mediavalue; i++)
@@ -589,7 +588,6 @@ namespace Collage
                                     BitmapImage bimage = new BitmapImage();
                                     bimage.BeginInit();
                                     bimage.CacheOption = BitmapCacheOption.OnLoad;
-                                    string appDir = Environment.CurrentDirectory;
                                     string dir = App.DataPath + "\\Images\\" + Path.GetFileName(Imagemento[i].imageexception); // the embedded copy restored above
                                     bimage.UriSource = new Uri(dir);
                                     bimage.EndInit();
@@ -600,11 +598,11 @@ namespace Collage
                                 PageElement element = new ImagePageElement(pageComposite, sbimage);
                                 element.Width = Imagemento[i].width;
                                 element.Height = Imagemento[i].height;
-                                double Imageleft = (double)Imagemento[i].Imageleft;
-                                double Imagenop = (double)Imagemento[i].Imagetop;
+                                double Imageleft = Imagemento[i].Imageleft;
+                                double Imagetop = Imagemento[i].Imagetop;
                                 element.left = Imagemento[i].Imageleft;
                                 element.top = Imagemento[i].Imagetop;
-                                pageComposite.AddPageElement(element, Imageleft, Imagenop, true);
+                                pageComposite.AddPageElement(element, Imageleft, Imagetop, true);
                             }
                         }
                         for (int i = 0; i < Mediavalue; i++)

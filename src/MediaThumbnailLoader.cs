@@ -57,7 +57,7 @@ namespace Collage
             {
                 // The thumbnail is 100 pixels high with the width kept in proportion. For 1920 by
                 // 1080 video the ratio is about 1.78, giving a 177 by 100 bitmap after truncation.
-                double aspectRatio = (double)this.MediaPlayer.NaturalVideoWidth / (double)this.MediaPlayer.NaturalVideoHeight;
+                double aspectRatio = (double)this.MediaPlayer.NaturalVideoWidth / this.MediaPlayer.NaturalVideoHeight;
                 DrawingVisual drawingVisual = new DrawingVisual();
                 DrawingContext drawingContext = drawingVisual.RenderOpen();
                 drawingContext.DrawVideo(this.MediaPlayer, new Rect(0, 0, 100 * aspectRatio, 100));

@@ -62,7 +62,7 @@ namespace Collage
                     // elements keep their fill.
                     if ("RectangleDraw".Equals(rec.Type))
                     {
-                        rec.rectangle.Fill = (Brush) this.FillColorSelector.SelectedColorBrush;
+                        rec.rectangle.Fill = this.FillColorSelector.SelectedColorBrush;
                         rec.ElementColour = MainWindow.Current.PrimaryPageViewer.RectangleDrawer.FillColorSelector.SelectedColor;
                         rec.ElementColourA = MainWindow.Current.PrimaryPageViewer.RectangleDrawer.FillColorSelector.SelectedColor.A;
                         rec.ElementColourR = MainWindow.Current.PrimaryPageViewer.RectangleDrawer.FillColorSelector.SelectedColor.R;
@@ -76,7 +76,7 @@ namespace Collage
                  rec = (RectanglePageElement)MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement;
                  if ("RectangleDraw".Equals(rec.Type))
                  {
-                     rec.rectangle.Fill = (Brush)this.FillColorSelector.SelectedColorBrush;
+                     rec.rectangle.Fill = this.FillColorSelector.SelectedColorBrush;
                      rec.ElementColour = this.FillColorSelector.SelectedColor;
                      rec.ElementColourA = this.FillColorSelector.SelectedColor.A;
                      rec.ElementColourR = this.FillColorSelector.SelectedColor.R;
@@ -101,12 +101,12 @@ namespace Collage
         {
             Rectangle rectangle = new Rectangle();
             
-            rectangle.Fill = (Brush) this.FillColorSelector.SelectedColorBrush;
+            rectangle.Fill = this.FillColorSelector.SelectedColorBrush;
             // While the pointer is over either viewer, the primary viewer's colour is used, so
             // both viewers draw in the same colour.
             if (MainWindow.Current.SecondaryPageViewer.IsMouseOver || MainWindow.Current.PrimaryPageViewer.IsMouseOver)
             {
-                rectangle.Fill = (Brush)MainWindow.Current.PrimaryPageViewer.RectangleDrawer.FillColorSelector.SelectedColorBrush;
+                rectangle.Fill = MainWindow.Current.PrimaryPageViewer.RectangleDrawer.FillColorSelector.SelectedColorBrush;
             }
             return rectangle;
         }
