@@ -226,7 +226,6 @@ namespace Collage {
         /// <param name="sourceRect">The pixel rect to select.</param>
         /// <returns>A byte array containing the selected pixel rectangle.</returns>
         public static byte[] CopyPixels(BitmapSource bitmapSource, Int32Rect sourceRect) {
-            int stride = CalculateStride(bitmapSource);
             int copyStride = CalculateStride(bitmapSource.Format.BitsPerPixel, sourceRect.Width);
             byte[] pixelData = new byte[sourceRect.Height * copyStride];
             // The rectangle must lie inside the bitmap. The buffer stride follows the rectangle

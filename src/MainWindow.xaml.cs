@@ -250,7 +250,6 @@ namespace Collage
 			//Populate page viewer with the Whiteboard
 			if (SecondaryPageViewer.DisplayedPageComposite != null)
 			{
-				Canvas pageCanvas = SecondaryPageViewer.DisplayedPageComposite.PageCanvas;
 				// A WPF element can have only one visual parent, so the canvas has to leave the
 				// secondary ZoomCanvas before the primary one can take it.
 				SecondaryPageViewer.ZoomCanvas.Children.Remove(SecondaryPageViewer.DisplayedPageComposite.PageCanvas);
@@ -269,7 +268,6 @@ namespace Collage
 				// thumbnail click would.
 				ThumbnailPanel.ThumbnailListBox.SelectedIndex = index + 1; //update the slider just like the MouseDown
 
-				PageComposite pageComposite1 = (PageComposite)ThumbnailPanel.ThumbnailListBox.SelectedItem;
 				
 				//Get the blank whiteboard
 				DefaultPageComposite = PageComposite.CreateBlank("WhiteBoard" + (secpageCount + 1));
@@ -284,7 +282,7 @@ namespace Collage
         /// </summary>
         private void PrimaryMovePageRight_Click(object sender, RoutedEventArgs e)
         {
-			System.Windows.Forms.DialogResult result = System.Windows.Forms.DialogResult.None;
+			System.Windows.Forms.DialogResult result;
 			//Ask for confirmation before clearing the whiteboard
 			result = System.Windows.Forms.MessageBox.Show("This will result in erasing the Whiteboard content. Are you sure you want to proceed?", "Collage", System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Exclamation, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 			
@@ -370,7 +368,7 @@ namespace Collage
 		{
 			 if (SecondaryPageViewer.DisplayedPageComposite is MediaPageComposite)
 			{
-				MediaElement mediaElement = new MediaElement();
+				MediaElement mediaElement;
 				MediaPageComposite mediaPageComposite = (MediaPageComposite)SecondaryPageViewer.DisplayedPageComposite;
 				mediaElement = ((MediaPageComposite)SecondaryPageViewer.DisplayedPageComposite).MediaElement;
                 if (mediaPageComposite.mediaElementClick % 2 == 0)
@@ -394,7 +392,7 @@ namespace Collage
 		{
 			 if (PrimaryPageViewer.DisplayedPageComposite is MediaPageComposite)
 			{
-				MediaElement mediaElement = new MediaElement();
+				MediaElement mediaElement;
 				MediaPageComposite mediaPageComposite = (MediaPageComposite)PrimaryPageViewer.DisplayedPageComposite;
 				mediaElement = ((MediaPageComposite)PrimaryPageViewer.DisplayedPageComposite).MediaElement;
                 if (mediaPageComposite.mediaElementClick % 2 == 0)
@@ -1255,8 +1253,6 @@ namespace Collage
 		/// </summary>
 		public void ProgressSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<Double> e)
 		{
-			Slider slider = (Slider)sender;
-			Binding binding = new Binding();
 			if ((SecondaryPageViewer.IsMouseOver) || SecondaryPageViewer.ContextMenu.IsOpen)
 			{
 				if (SecondaryPageViewer.DisplayedPageComposite != null)
@@ -1617,7 +1613,6 @@ namespace Collage
 			//Populate page viewer with the Whiteboard
 			if (SecondaryPageViewer.DisplayedPageComposite != null)
 			{
-				Canvas pageCanvas = SecondaryPageViewer.DisplayedPageComposite.PageCanvas;
 				SecondaryPageViewer.ZoomCanvas.Children.Remove(SecondaryPageViewer.DisplayedPageComposite.PageCanvas);
 
 				if (PrimaryPageViewer.ZoomCanvas.Children.Count == 0)
@@ -1630,7 +1625,6 @@ namespace Collage
 
 			ThumbnailPanel.ThumbnailListBox.SelectedIndex = index + 1; //update the slider just like the MouseDown
 
-			PageComposite pageComposite1 = (PageComposite)ThumbnailPanel.ThumbnailListBox.SelectedItem;
 
 			//Get the blank whiteboard
 			DefaultPageComposite = PageComposite.CreateBlank("WhiteBoard" + (secpageCount + 1));
@@ -1653,7 +1647,7 @@ namespace Collage
 
 		private void MoveRightPageButton_Click(object sender, RoutedEventArgs e)
 		{
-			System.Windows.Forms.DialogResult result = System.Windows.Forms.DialogResult.None;
+			System.Windows.Forms.DialogResult result;
 			//Ask for confirmation before clearing the whiteboard
 			result = System.Windows.Forms.MessageBox.Show("This will result in erasing the Whiteboard content. Are you sure you want to proceed?", "Collage", System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Exclamation, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 
@@ -1915,8 +1909,6 @@ namespace Collage
 				smPageComposite = (TextBoxPageElement)MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement;
 			}
 
-			double pmPageCompositepreviousZoomFactor = MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.previousZoomFactor;
-			double smPageCompositepreviousZoomFactor = MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.previousZoomFactor;
 			
 			double pmScaleX = MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.scaleXvalue;
 			double smScaleX = MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.scaleXvalue;
@@ -1931,7 +1923,6 @@ namespace Collage
 				string fontName = pmPageComposite.textBox.FontFamily.ToString();
 				double fontSize = pmPageComposite.textBox.FontSize;
 				string fontColor = pmPageComposite.textBox.Foreground.ToString();
-				string fontStyle = pmPageComposite.textBox.FontStyle.ToString();
 
 				var brushConverter = new BrushConverter();
 				var mySrBrush = (SolidColorBrush)brushConverter.ConvertFromString(fontColor);
@@ -1955,7 +1946,7 @@ namespace Collage
 					if (dialog.Font.Bold)
 					{
 						//logic to convert richtextbox font to bold
-						FlowDocument fd = new FlowDocument();
+						FlowDocument fd;
 						FlowDocument copy = new FlowDocument();
 						fd = pmPageComposite.textBox.Document;
 						TextRange tr = new TextRange(fd.ContentStart, fd.ContentEnd);
@@ -2019,7 +2010,6 @@ namespace Collage
 				string fontName = smPageComposite.textBox.FontFamily.ToString();
 				double fontSize = smPageComposite.textBox.FontSize;
 				string fontColor = smPageComposite.textBox.Foreground.ToString();
-				string fontStyle = smPageComposite.textBox.FontStyle.ToString();
 
 				var brushConverter = new BrushConverter();
 				var mySrBrush = (SolidColorBrush)brushConverter.ConvertFromString(fontColor);

@@ -131,10 +131,6 @@ namespace Collage
 
             JpegBitmapEncoder jpegEncoder = new JpegBitmapEncoder();
 
-            RenderTargetBitmap renderTargetBitmap = new RenderTargetBitmap(ret.PixelWidth, ret.PixelHeight, ret.DpiX, ret.DpiY, PixelFormats.Pbgra32);
-
-            // The encoder saves the tinted copy itself; the RenderTargetBitmap above is not used
-            // by it.
             jpegEncoder.Frames.Add(BitmapFrame.Create(ret));
 
             // create jpeg file

@@ -118,10 +118,6 @@ namespace Collage
 
             //add to destination list box
             ((ListBox)sender).Items.Add(data);
-
-            // The drop point is taken relative to the primary viewer whichever list received the
-            // drop.
-            Point dropPoint = e.GetPosition(MainWindow.Current.PrimaryPageViewer);
         }
 
         // keep track of the drag source and selected item with static variables

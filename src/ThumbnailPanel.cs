@@ -132,7 +132,6 @@ namespace Collage
                 if (pageComposite != null)
                 {
                     string fileName = "Blank";
-                    Uri fileUri = new Uri(App.DataPath + @"\Images\" + pageComposite.PageSourceUri.ToString());
                     foreach (PageComposite pc in e.RemovedItems)
                     {
                         if(pc != null)
@@ -532,7 +531,6 @@ namespace Collage
             if (pageComposite != null)
             {
                 string fileName = "Blank";
-                Uri fileUri = new Uri(App.DataPath + @"\Images\" + pageComposite.PageSourceUri.ToString());
                 foreach (PageComposite pc in e.RemovedItems)
                 {
                     if (pc != null)
