@@ -271,7 +271,7 @@ namespace Collage
                     int Textnumber = 0;
                     int ImageValue = 0;
                     int Mediavalue = 0;
-                    int Inkstrokeavalue = 0;
+                    int InkStrokevalue = 0;
                     BinaryFormatter deserializer = new BinaryFormatter();
                     deserializer.Binder = new DeckBinder();
                     PageComposite pageComposite = (PageComposite)deserializer.Deserialize(tptFile);//retrieve the pagecomposite information
@@ -367,7 +367,7 @@ namespace Collage
                     Textnumber = CL.Textnumber;
                     ImageValue = CL.Imagevalue;
                     Mediavalue = CL.mediavalue;
-                    Inkstrokeavalue = CL.InkStrokevalue;
+                    InkStrokevalue = CL.InkStrokevalue;
                     //construct the pageComposite
                     pageComposite.PageCanvas = new Canvas();
                     pageComposite.PageCanvas.MouseDown += pageComposite.PageCanvas_MouseDown;
@@ -621,7 +621,7 @@ namespace Collage
                     //addition of stroke to PageComposite
                     pageComposite.InkCanvas = new InkCanvas();
                     Panel.SetZIndex(pageComposite.InkCanvas, 10000);
-                    for (int i = 0; i < Inkstrokeavalue; i++)
+                    for (int i = 0; i < InkStrokevalue; i++)
                     {
                         if (strokelist[i].StrokeCollection != null)
                         {

@@ -957,11 +957,11 @@ namespace Collage
 			// before it.
 			if (pageComposite1 != null && this.ThumbnailPanel.ThumbnailListBox.SelectedIndex > 0)
 			{
-				IList<PageComposite> pageComponiteToInsert = this.ThumbnailPanel.ThumbnailListBox.ItemsSource as IList<PageComposite>;
-				pageComponiteToInsert.RemoveAt(this.ThumbnailPanel.ThumbnailListBox.SelectedIndex);
+				IList<PageComposite> pageCompositesToInsert = this.ThumbnailPanel.ThumbnailListBox.ItemsSource as IList<PageComposite>;
+				pageCompositesToInsert.RemoveAt(this.ThumbnailPanel.ThumbnailListBox.SelectedIndex);
 				// The slide is removed before it is inserted again at index + 1. With index -1 it
 				// goes to the front.
-				pageComponiteToInsert.Insert(index + 1, pageComposite1);
+				pageCompositesToInsert.Insert(index + 1, pageComposite1);
 				ThumbnailPanel.ThumbnailListBox.SelectedIndex = index + 1;
 				ThumbnailPanel.ThumbnailListBox.ScrollIntoView(pageComposite1);
 				ThumbnailPanel.RightClickedIndex = index + 1;
@@ -1746,7 +1746,7 @@ namespace Collage
 		/// </summary>
 		private void onClosing(object sender, CancelEventArgs e)
 		{
-			IList<PageComposite> pageComponiteToInsert = this.ThumbnailPanel.ThumbnailListBox.ItemsSource as IList<PageComposite>;
+			IList<PageComposite> pageCompositesToInsert = this.ThumbnailPanel.ThumbnailListBox.ItemsSource as IList<PageComposite>;
             
 			
 			TimeSpan timeSpent = DateTime.Now - StartTime;
@@ -1756,7 +1756,7 @@ namespace Collage
 				if (Logger.LogStream != null)
 				{
 					Logger.LogStream.WriteLine();
-					Logger.LogStream.WriteLine("The no. of slides at the end : " + pageComponiteToInsert.Count);
+					Logger.LogStream.WriteLine("The no. of slides at the end : " + pageCompositesToInsert.Count);
 					Logger.LogStream.WriteLine("The no. of times Rectangle Drawer Addition is perfomed: " + MainWindow.Logger.NRectDrawAdd);
 					Logger.LogStream.WriteLine("The no. of times Rectangle Selection Addition is perfomed: " + MainWindow.Logger.NRectSelectAdd);
 					Logger.LogStream.WriteLine("The no. of times TextBox Addition is perfomed: " + MainWindow.Logger.NTextBoxAdd);
@@ -1937,9 +1937,9 @@ namespace Collage
 				{
 					string pmFontName = dialog.Font.FontFamily.Name;
 					double pmFontSize = (double)dialog.Font.Size;
-					System.Windows.Media.Color bolor = System.Windows.Media.Color.FromArgb(dialog.Color.A, dialog.Color.R, dialog.Color.G, dialog.Color.B);
+					System.Windows.Media.Color dialogColor = System.Windows.Media.Color.FromArgb(dialog.Color.A, dialog.Color.R, dialog.Color.G, dialog.Color.B);
 					System.Windows.Media.SolidColorBrush selectedColor = new System.Windows.Media.SolidColorBrush();
-					selectedColor.Color = bolor;
+					selectedColor.Color = dialogColor;
 
 					// Bold rebuilds the document as one bold run of its plain text, which drops
 					// any formatting per character.
@@ -1968,11 +1968,11 @@ namespace Collage
 						//This is required for saving proper state of the font size
 						MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.SelectedPageElement.fontSize = pmFontSize / pmScaleX;
 						MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.SelectedPageElement.fontFamily = pmFontName;
-						MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColour = bolor;
-						MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourA = bolor.A;
-						MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourR = bolor.R;
-						MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourG = bolor.G;
-						MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourB = bolor.B;
+						MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColour = dialogColor;
+						MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourA = dialogColor.A;
+						MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourR = dialogColor.R;
+						MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourG = dialogColor.G;
+						MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourB = dialogColor.B;
 
 					}
 
@@ -1988,11 +1988,11 @@ namespace Collage
 						//This is required for saving proper state of the font size
 						MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.fontSize = pmFontSize / smScaleX;
 						MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.fontFamily = pmFontName;
-						MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColour = bolor;
-						MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourA = bolor.A;
-						MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourR = bolor.R;
-						MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourG = bolor.G;
-						MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourB = bolor.B;
+						MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColour = dialogColor;
+						MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourA = dialogColor.A;
+						MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourR = dialogColor.R;
+						MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourG = dialogColor.G;
+						MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourB = dialogColor.B;
 
 					}
 
@@ -2021,9 +2021,9 @@ namespace Collage
 				{
 					string pmFontName = dialog.Font.FontFamily.Name;
 					double pmFontSize = (double)dialog.Font.Size / smScaleX;
-					System.Windows.Media.Color bolor = System.Windows.Media.Color.FromArgb(dialog.Color.A, dialog.Color.R, dialog.Color.G, dialog.Color.B);
+					System.Windows.Media.Color dialogColor = System.Windows.Media.Color.FromArgb(dialog.Color.A, dialog.Color.R, dialog.Color.G, dialog.Color.B);
 					System.Windows.Media.SolidColorBrush selectedColor = new System.Windows.Media.SolidColorBrush();
-					selectedColor.Color = bolor;
+					selectedColor.Color = dialogColor;
 
 					smPageComposite.textBox.FontSize = pmFontSize;
 					smPageComposite.textBox.FontFamily = new System.Windows.Media.FontFamily(pmFontName);
@@ -2032,11 +2032,11 @@ namespace Collage
 					//This is required for saving proper state of the font size
 					MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.fontSize = pmFontSize;
 					MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.fontFamily = pmFontName;
-					MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColour = bolor;
-					MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourA = bolor.A;
-					MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourR = bolor.R;
-					MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourG = bolor.G;
-					MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourB = bolor.B;
+					MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColour = dialogColor;
+					MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourA = dialogColor.A;
+					MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourR = dialogColor.R;
+					MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourG = dialogColor.G;
+					MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.SelectedPageElement.ForeColourB = dialogColor.B;
 
 					updateTextBoxProperties(dialog.Font.Size, smPageComposite.textBox.Foreground.ToString(), pmFontName);
 				}

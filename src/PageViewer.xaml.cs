@@ -264,7 +264,7 @@ namespace Collage
         }
 
         /// <summary>
-        /// MouseDoubleClickEventHanler will allow to subscribe a routed Event through an object of PageViewer
+        /// MouseDoubleClickEventHandler will allow to subscribe a routed Event through an object of PageViewer
         /// </summary>
         public event RoutedEventHandler MouseDoubleClickEventHandler
         {

@@ -139,10 +139,10 @@ namespace Collage
 
 
             string Datetime = DateTime.Now.ToString("yyyy/MM/dd-HH:mm:ss", CultureInfo.InvariantCulture);
-            string logwrite1 = MainWindow.Current.PrimaryPageViewer.RectangleDrawer.FillColorSelector.SelectedColorBrush.Color.ToString();
+            string fillColor = MainWindow.Current.PrimaryPageViewer.RectangleDrawer.FillColorSelector.SelectedColorBrush.Color.ToString();
 
             MainWindow.Logger.NRectDrawAdd++;
-            string logwrite = Datetime + " - RectangleDrawer Added: " + logwrite1;
+            string logwrite = Datetime + " - RectangleDrawer Added: " + fillColor;
             MainWindow.Logger.LogStream.WriteLine(logwrite);
         }
     }

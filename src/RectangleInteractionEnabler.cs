@@ -96,12 +96,12 @@ namespace Collage
             // interaction starts.
             if ((PageViewer.DisplayedPageComposite) is MediaPageComposite)
             {
-                var test = (MediaPageComposite)PageViewer.DisplayedPageComposite;
-                if (test.MediaElement.HasVideo)
+                var mediaPageComposite = (MediaPageComposite)PageViewer.DisplayedPageComposite;
+                if (mediaPageComposite.MediaElement.HasVideo)
                 {
-                    if (test.MediaElement.Visibility == Visibility.Visible)
+                    if (mediaPageComposite.MediaElement.Visibility == Visibility.Visible)
                     {
-                        test.RenderBackgroundBitmap();
+                        mediaPageComposite.RenderBackgroundBitmap();
                     }
                 }
             }
@@ -118,16 +118,16 @@ namespace Collage
             {
                 //Change cursor
                 string path = App.ExePath + "/Rectangles.png";
-                System.Drawing.Bitmap testb = new System.Drawing.Bitmap(path);
-                Cursor test = WinFXCursorFromBitmap.CreateCursor(testb);
+                System.Drawing.Bitmap cursorBitmap = new System.Drawing.Bitmap(path);
+                Cursor rectangleCursor = WinFXCursorFromBitmap.CreateCursor(cursorBitmap);
 
                 if (MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite != null)
                 {
-                    MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.PageCanvas.Cursor = test;
+                    MainWindow.Current.PrimaryPageViewer.DisplayedPageComposite.PageCanvas.Cursor = rectangleCursor;
                 }
                 if (MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite != null)
                 {
-                    MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.PageCanvas.Cursor = test;
+                    MainWindow.Current.SecondaryPageViewer.DisplayedPageComposite.PageCanvas.Cursor = rectangleCursor;
                 }
 
                 if (MainWindow.Current.PrimaryPageViewer.ModeSelector.CurrentMode == CanvasInteractionMode.RectangleDrawing ||
