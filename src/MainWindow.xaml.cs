@@ -282,9 +282,8 @@ namespace Collage
         /// </summary>
         private void PrimaryMovePageRight_Click(object sender, RoutedEventArgs e)
         {
-			System.Windows.Forms.DialogResult result;
 			//Ask for confirmation before clearing the whiteboard
-			result = System.Windows.Forms.MessageBox.Show("This will result in erasing the Whiteboard content. Are you sure you want to proceed?", "Collage", System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Exclamation, System.Windows.Forms.MessageBoxDefaultButton.Button1);
+			System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show("This will result in erasing the Whiteboard content. Are you sure you want to proceed?", "Collage", System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Exclamation, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 			
 
 			if(result == System.Windows.Forms.DialogResult.Yes)
@@ -368,9 +367,8 @@ namespace Collage
 		{
 			 if (SecondaryPageViewer.DisplayedPageComposite is MediaPageComposite)
 			{
-				MediaElement mediaElement;
 				MediaPageComposite mediaPageComposite = (MediaPageComposite)SecondaryPageViewer.DisplayedPageComposite;
-				mediaElement = ((MediaPageComposite)SecondaryPageViewer.DisplayedPageComposite).MediaElement;
+				MediaElement mediaElement = ((MediaPageComposite)SecondaryPageViewer.DisplayedPageComposite).MediaElement;
                 if (mediaPageComposite.mediaElementClick % 2 == 0)
                 {
 					mediaElement.Play();
@@ -392,9 +390,8 @@ namespace Collage
 		{
 			 if (PrimaryPageViewer.DisplayedPageComposite is MediaPageComposite)
 			{
-				MediaElement mediaElement;
 				MediaPageComposite mediaPageComposite = (MediaPageComposite)PrimaryPageViewer.DisplayedPageComposite;
-				mediaElement = ((MediaPageComposite)PrimaryPageViewer.DisplayedPageComposite).MediaElement;
+				MediaElement mediaElement = ((MediaPageComposite)PrimaryPageViewer.DisplayedPageComposite).MediaElement;
                 if (mediaPageComposite.mediaElementClick % 2 == 0)
                 {
 					PrimaryPageViewer.MediaController.PlayButton_Click(sender, e);
@@ -1647,9 +1644,8 @@ namespace Collage
 
 		private void MoveRightPageButton_Click(object sender, RoutedEventArgs e)
 		{
-			System.Windows.Forms.DialogResult result;
 			//Ask for confirmation before clearing the whiteboard
-			result = System.Windows.Forms.MessageBox.Show("This will result in erasing the Whiteboard content. Are you sure you want to proceed?", "Collage", System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Exclamation, System.Windows.Forms.MessageBoxDefaultButton.Button1);
+			System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show("This will result in erasing the Whiteboard content. Are you sure you want to proceed?", "Collage", System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Exclamation, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 
 			if (result == System.Windows.Forms.DialogResult.Yes)
 			{
@@ -1946,9 +1942,8 @@ namespace Collage
 					if (dialog.Font.Bold)
 					{
 						//logic to convert richtextbox font to bold
-						FlowDocument fd;
 						FlowDocument copy = new FlowDocument();
-						fd = pmPageComposite.textBox.Document;
+						FlowDocument fd = pmPageComposite.textBox.Document;
 						TextRange tr = new TextRange(fd.ContentStart, fd.ContentEnd);
 						Paragraph p = new Paragraph();
 						Bold b = new Bold(new Run(tr.Text));
